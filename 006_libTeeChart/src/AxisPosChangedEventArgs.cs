@@ -1,0 +1,19 @@
+using System;
+
+namespace libTeeChart
+{
+	public delegate void ColorBandOnDragEventHandler( object sender ,ColorBandEventArgs e);
+	public delegate void CurveSliceOnDragEventHandler( object sender ,CurveSliceEventArgs e);
+	public delegate void AxisPosChangedEventHandler(object sender, AxisPosChangedEventArgs e);
+	
+	/// <summary>
+	/// Carries no data; the event only signals that an axis position changed.
+	/// </summary>
+	public class AxisPosChangedEventArgs : EventArgs
+	{
+		public AxisPosChangedEventArgs()
+		{
+		}
+
+	}
+}

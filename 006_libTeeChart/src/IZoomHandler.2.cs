@@ -1,0 +1,5 @@
+using DALRIREX.Chart;
+
+namespace libTeeChart
+{
+}
