@@ -27,13 +27,13 @@ namespace CastleTools
 			{
 				throw new ArgumentNullException("facility");
 			}
-			// The configuration is stored under the same key before the facility is added, so it
-			// is present when the facility initialises; a null configuration is skipped.
+			// The configuration is stored under the facility type's full name before the facility is
+			// added, so it is present when the facility initialises; a null configuration is skipped.
 			if (facilityConfig != null)
 			{
-				container.Kernel.ConfigurationStore.AddFacilityConfiguration(key, facilityConfig);
+				container.Kernel.ConfigurationStore.AddFacilityConfiguration(facility.GetType().FullName, facilityConfig);
 			}
-			container.AddFacility(key, facility);
+			container.AddFacility(facility);
 			return container;
 		}
 
