@@ -1,0 +1,24 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace b
+{
+    [Serializable]
+    class ModuleLoadException : Exception
+    {
+        protected ModuleLoadException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+
+        public ModuleLoadException(String message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+
+        public ModuleLoadException(String message)
+            : base(message)
+        {
+        }
+    }
+}
