@@ -173,6 +173,21 @@ namespace OPC4ZALTALIN
         [DispId(0x3d), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetCache([In, ComAliasName("stdole.OLE_HANDLE")] int Item, out bool pbRead, out bool pbWrite);
         /// <summary>
+        /// The events of _IClientCtrlEvents_Event; adding a handler goes through its event provider.
+        /// </summary>
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IClientCtrlEvents_ItemChangedEventHandler ItemChanged;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IClientCtrlEvents_CloseRequestEventHandler CloseRequest;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IClientCtrlEvents_DisconnectedEventHandler Disconnected;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IClientCtrlEvents_ProviderReadEventHandler ProviderRead;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IClientCtrlEvents_ProviderWriteEventHandler ProviderWrite;
+        [method: MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern event _IClientCtrlEvents_ProviderAdviseEventHandler ProviderAdvise;
+        /// <summary>
         /// The indexer and every property exist here only as explicit interface members. So
         /// ctrl["x"], ctrl.Host or ctrl.IsOpen compile only after casting to IClientCtrl,
         /// IClientCtrlEx or IClientCtrl2. The indexer reads and writes the item's value as a
