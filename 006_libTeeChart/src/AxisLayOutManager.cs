@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Steema.TeeChart;
 
-using DALRIREX.Display;
 
 using AxisPlacement = DALRIREX.Chart.DockPosition;
 
@@ -139,7 +138,7 @@ namespace libTeeChart
 		public CustomAxis CreateAxis(AxisPlacement Dockposition)
 		{
 			CustomAxis newaxis;
-			if ( Dockposition == AxisPlacement.Primary)
+			if ( Dockposition == AxisPlacement.left)
 			{
 				newaxis = new CustomAxis(false, false, m_Chart.Chart);
 				newaxis.Title.Angle = 90;
@@ -206,7 +205,7 @@ namespace libTeeChart
 		/// <param name="Dockposition">The new placement</param>
 		public void SetDockPosition(CustomAxis axis, AxisPlacement Dockposition)
 		{
-			if ( Dockposition == AxisPlacement.Primary)
+			if ( Dockposition == AxisPlacement.left)
 			{
 				axis.OtherSide = false;
 				axis.Title.Angle = 90;
@@ -259,8 +258,8 @@ namespace libTeeChart
 		public AxisPlacement GetDockPosition(CustomAxis axis)
 		{
 			if (axis.OtherSide)
-				return AxisPlacement.Secondary;
-			return AxisPlacement.Primary; 
+				return AxisPlacement.right;
+			return AxisPlacement.left; 
 		}
 
 		/// <summary>

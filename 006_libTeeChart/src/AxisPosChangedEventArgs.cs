@@ -2,8 +2,6 @@ using System;
 
 namespace libTeeChart
 {
-	public delegate void ColorBandOnDragEventHandler( object sender ,ColorBandEventArgs e);
-	public delegate void CurveSliceOnDragEventHandler( object sender ,CurveSliceEventArgs e);
 	public delegate void AxisPosChangedEventHandler(object sender, AxisPosChangedEventArgs e);
 	
 	/// <summary>

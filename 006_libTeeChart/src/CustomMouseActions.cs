@@ -147,9 +147,9 @@ namespace libTeeChart
 
       // Horizontal suppresses vertical movement and Vertical suppresses horizontal movement; any
       // other direction passes both.
-      if(m_PanDirection == ZoomDirection.Horizontal)
+      if(m_PanDirection == ZoomDirection.X)
         dy = 0;
-      else if(m_PanDirection == ZoomDirection.Vertical)
+      else if(m_PanDirection == ZoomDirection.Y)
         dx = 0;
 
       if(this.EventHandler != null)

@@ -1,11 +1,4 @@
 namespace libTeeChart
-{	
-	#region enums and delegates
-	public delegate void PanEventHandler(object sender, PanEventArgs e);
-	#endregion
-}
-
-namespace libTeeChart
 {
 	#region Axes StackedAxe support classes
 	/// <summary>

@@ -7,15 +7,6 @@ using Steema.TeeChart.Styles;
 
 namespace libTeeChart
 {
-	/// <summary>
-	/// Returns a negative value for values before the wanted range, 0 inside it and a positive
-	/// value after it.
-	/// </summary>
-	public interface ICompareSingle
-	{
-		int Compare(double val);
-	}
-
 	public class BinSearch
 	{
 		/// <summary>

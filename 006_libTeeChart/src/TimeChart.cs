@@ -777,7 +777,7 @@ namespace libTeeChart
             tChart1.Aspect.ClipPoints = false;
             tChart1.Panning.Allow = Steema.TeeChart.ScrollModes.Both;
             tChart1.Zoom.Direction = Steema.TeeChart.ZoomDirections.Both;
-            m_ZoomDirection = ZoomDirection.XAndY;
+            m_ZoomDirection = ZoomDirection.Both;
 
             splitContainerChart.Panel1.BackColor = BACKGROUNDCOLOR;
             splitContainerChart.Panel2.BackColor = BACKGROUNDCOLOR;
@@ -962,7 +962,7 @@ namespace libTeeChart
 			set 
 			{ 
 				m_ScooterEnabled = value;
-                OnPropertyChanged(this, new PropertyEventArgs(Property.General));
+                OnPropertyChanged(this, new PropertyEventArgs(Property.Other));
 			}
 		}
 
@@ -992,7 +992,7 @@ namespace libTeeChart
 			{
 				SetStairs(value);
 				m_Stairs = value;
-                OnPropertyChanged(this, new PropertyEventArgs(Property.General));
+                OnPropertyChanged(this, new PropertyEventArgs(Property.Other));
 			}
 		}
 
@@ -1003,7 +1003,7 @@ namespace libTeeChart
 			{
 				SetDrawAllPoints(value);
 				m_DrawAllPoints = value;
-                OnPropertyChanged(this, new PropertyEventArgs(Property.General));
+                OnPropertyChanged(this, new PropertyEventArgs(Property.Other));
 			}
 		}
 
@@ -1152,7 +1152,7 @@ namespace libTeeChart
                     {
                         FitYScale();
                     }
-                    OnPropertyChanged(this, new PropertyEventArgs(Property.General));
+                    OnPropertyChanged(this, new PropertyEventArgs(Property.Other));
                 }
             }
         }
@@ -1171,7 +1171,7 @@ namespace libTeeChart
             set
             {
                 m_NumberOfDataPoints = value;
-                OnPropertyChanged(this, new PropertyEventArgs(Property.General));
+                OnPropertyChanged(this, new PropertyEventArgs(Property.Other));
             }
         }
 
@@ -1187,7 +1187,7 @@ namespace libTeeChart
                 this.splitContainerChart.Panel2Collapsed = !value;
                 UpdateLegend();
                 UpdateLayOutMgr();
-                OnPropertyChanged(this, new PropertyEventArgs(Property.General));
+                OnPropertyChanged(this, new PropertyEventArgs(Property.Other));
             }
         }
 
@@ -1403,7 +1403,7 @@ namespace libTeeChart
         {
             switch(newDir)
             {
-                case ZoomDirection.XAndY:
+                case ZoomDirection.Both:
                     tChart1.Zoom.Direction = Steema.TeeChart.ZoomDirections.Both;
                     tChart1.Panning.Allow = Steema.TeeChart.ScrollModes.Both;
                     break;
@@ -4877,7 +4877,7 @@ namespace libTeeChart
 
         private Steema.TeeChart.Axis CloseToAxis(int x, int y)
         {
-            var axis = CustomAxisTools.CloseToAxis(x, y, m_Axes.Values);
+            Steema.TeeChart.Axis axis = CustomAxisTools.CloseToAxis(x, y, m_Axes.Values);
             if(axis == null)
             {
                 axis = CustomAxisTools.CloseToSingleAxis(x, y, tChart1.Axes.Bottom);
@@ -5390,7 +5390,7 @@ namespace libTeeChart
                 int offset = 0;
 
                 // loop through all the color lines
-                foreach (ColorLine colorLine in m_ConstLines.Values)
+                foreach (CustomColorLine colorLine in m_ConstLines.Values)
                 {
                     // Get result
                     string result = string.Empty;
@@ -5596,7 +5596,7 @@ namespace libTeeChart
             // scientific keeps it.
             string s = BuildDecimal(GetDecimal(axisID));
 
-            if (format == DALRIREX.Chart.Format.scientific)
+            if (format == DALRIREX.Chart.Format.Science)
             {
                 s += "e+00";
             }
@@ -5651,7 +5651,7 @@ namespace libTeeChart
 
             string result = BuildDecimal(decimalPlaces);
 
-            if (GetFormat(axis) == DALRIREX.Chart.Format.scientific)
+            if (GetFormat(axis) == DALRIREX.Chart.Format.Science)
             {
                 result += "e+00";
             }
@@ -5701,10 +5701,10 @@ namespace libTeeChart
             // form SetFormat and CalculateDecimal write.
             if (GetYScaleFormat(axis).Contains("e"))
             {
-                return DALRIREX.Chart.Format.scientific;
+                return DALRIREX.Chart.Format.Science;
             }
 
-            return DALRIREX.Chart.Format.normal;
+            return DALRIREX.Chart.Format.Normal;
         }
 
         public int GetDecimal(int axisID)
@@ -6165,7 +6165,7 @@ namespace libTeeChart
 			        if (m_AllowZoom && !m_AllowPan)
 			        {
                         IZoomHandler ch = new ZoomHandler(this, 
-                                                          m_ZoomOut ? ZoomType.ZoomOut: ZoomType.ZoomIn);
+                                                          m_ZoomOut ? ZoomType.Out: ZoomType.In);
 			            // m_Bufferer is created in CreateImplicitScooter and cleared only in
 			            // Dispose.
 			            if(m_Bufferer != null)
@@ -6365,7 +6365,7 @@ namespace libTeeChart
             double xMin = xAxis.CalcPosPoint(screenMinX);
             double xMax = xAxis.CalcPosPoint(screenMaxX);
 
-            if (zoomType == ZoomType.ZoomOut)
+            if (zoomType == ZoomType.Out)
             {
                 double minNewValue;
                 double maxNewValue;
@@ -6434,7 +6434,7 @@ namespace libTeeChart
             double yMin = axis.CalcPosPoint(screenMaxY);
             double yMax = axis.CalcPosPoint(screenMinY);
 
-            if (zoomType == ZoomType.ZoomOut)
+            if (zoomType == ZoomType.Out)
             {
                 double minNewValue;
                 double maxNewValue;
@@ -6458,7 +6458,7 @@ namespace libTeeChart
             AutoRange = false;
 
             ZoomLevel zoomlevel = new ZoomLevel();
-            if (this.ZoomDirection == ZoomDirection.XAndY)
+            if (this.ZoomDirection == ZoomDirection.Both)
             {
                 // A side shorter than 4 px is treated as a click and leaves that direction
                 // unzoomed.
@@ -6507,7 +6507,7 @@ namespace libTeeChart
             Rectangle dest;
             // Zooming in grows the selection to the inner plot area; zooming out shrinks the plot
             // area into the selection. Either animation takes 0.2 s.
-            if(zoomType == ZoomType.ZoomIn)
+            if(zoomType == ZoomType.In)
             {
                 src = rect;
                 dest = inner;

@@ -47,9 +47,9 @@ namespace libTeeChart
             // vertical zoom spans the full width; any other direction gives a free rectangle.
             switch (zoomDir)
             {
-                case ZoomDirection.Horizontal:
+                case ZoomDirection.X:
                     return RectType.FullHeight;
-                case ZoomDirection.Vertical:
+                case ZoomDirection.Y:
                     return RectType.FullWidth;
                 default:
                     return RectType.Normal;
