@@ -324,7 +324,6 @@ namespace libTeeChart
 		private void SimpleDelete(int index)
 		{
 			base.Delete(index);
-			CheckRange(0, false);
 			InvalidateCache();
 		}
 		public override void Delete(int index)

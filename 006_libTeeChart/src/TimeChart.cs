@@ -2988,7 +2988,7 @@ namespace libTeeChart
                     {
                         Steema.TeeChart.Axis scaleY = kvp.Value as Steema.TeeChart.Axis;
                         scaleY.SetMinMax(scaleY.CalcPosPoint(scaleY.CalcYPosValue(scaleY.Minimum) + height), scaleY.CalcPosPoint(scaleY.CalcYPosValue(scaleY.Maximum) + height));
-                        PanEventArgs pe = new PanEventArgs(scaleX);
+                        PanEventArgs pe = new PanEventArgs(scaleY);
                         OnAxisPan(this, pe);
                     }
                 }
@@ -3963,18 +3963,8 @@ namespace libTeeChart
                     IndOffset = fastline.XValues.Count;
                 }
 
-                fastline.XValues.RemoveRange(0, IndOffset);
-                fastline.YValues.RemoveRange(0, IndOffset);
-
-
-                // Colors may hold fewer entries than the value lists, so its removal count is
-                // clamped separately.
-                if (IndOffset > fastline.Colors.Count)
-                {
-                    IndOffset = fastline.Colors.Count;
-                }
-
-                fastline.Colors.RemoveRange(0, IndOffset);
+                // Deleting through the series lets a FasterLine keep its gap list in step.
+                fastline.Delete(0, IndOffset);
             }
 
             return true;
@@ -6480,7 +6470,7 @@ namespace libTeeChart
 			}
 			else if (this.ZoomDirection == ZoomDirection.Y)
 			{
-			    if (rect.Width >= 4)
+			    if (rect.Height >= 4)
 			    {
 			        ZoomYAxes(rect.Top, rect.Bottom, zoomType, zoomlevel);
 			    }

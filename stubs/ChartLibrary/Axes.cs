@@ -30,8 +30,11 @@ namespace Steema.TeeChart
 
 	public class AxisTitle
 	{
+		string m_Text = "";
+		internal Action Changed;
+
 		public int Angle { get; set; }
-		public string Text { get; set; } = "";
+		public string Text { get { return m_Text; } set { m_Text = value; Changed?.Invoke(); } }
 		public bool Visible { get; set; } = true;
 		public ChartPen Pen { get; } = new ChartPen();
 		public ChartFont Font { get; } = new ChartFont(null, new Font(FontFamily.GenericSansSerif, 8f));
@@ -40,7 +43,11 @@ namespace Steema.TeeChart
 
 	public class AxisLabels
 	{
-		public string ValueFormat { get; set; } = "";
+		string m_ValueFormat = "";
+		bool m_Visible = true;
+		internal Action Changed;
+
+		public string ValueFormat { get { return m_ValueFormat; } set { m_ValueFormat = value; Changed?.Invoke(); } }
 		public AxisLabelStyle Style { get; set; } = AxisLabelStyle.Auto;
 		public int Angle { get; set; }
 		public bool AutoSize { get; set; } = true;
@@ -50,7 +57,7 @@ namespace Steema.TeeChart
 		public ChartFont Font { get; } = new ChartFont(null, new Font(FontFamily.GenericSansSerif, 8f));
 		/// <summary>Measured height of the label text; 0 until the axis has been drawn.</summary>
 		public int Height { get; internal set; }
-		public bool Visible { get; set; } = true;
+		public bool Visible { get { return m_Visible; } set { m_Visible = value; Changed?.Invoke(); } }
 		public bool LabelsAsLocalTime { get; set; } = true;
 		public string DateTimeFormat { get; set; } = "";
 		public Bevel Bevel { get; } = new Bevel();
@@ -130,6 +137,8 @@ namespace Steema.TeeChart
 			OtherSide = isOtherSide;
 			ParentChart = c;
 			MinorTicks.Length = 2;
+			// The chart repaints when what the axis shows changes.
+			Grid.Changed = AxisPen.Changed = Ticks.Changed = MinorTicks.Changed = Title.Changed = Labels.Changed = Repaint;
 		}
 
 		public AxisLabels Labels { get; } = new AxisLabels();
@@ -169,6 +178,8 @@ namespace Steema.TeeChart
 			m_Min = min;
 			m_Max = max;
 		}
+
+		void Repaint() { ParentChart?.Repaint(); }
 
 		Rectangle PlotRect { get { return ParentChart != null ? ParentChart.ChartRect : Rectangle.Empty; } }
 
@@ -369,13 +380,18 @@ namespace Steema.TeeChart
 			3600, 7200, 10800, 21600, 43200, 86400, 2 * 86400, 7 * 86400, 14 * 86400, 30 * 86400, 91 * 86400, 182 * 86400, 365 * 86400
 		};
 
-		/// <summary>Label step: at least Increment, and wide enough that labels of the given size don't overlap.</summary>
+		/// <summary>
+		/// Label step: wide enough that labels of the given size don't overlap, and at least Increment
+		/// while the span holds two such steps (a narrower zoom still gets labels).
+		/// </summary>
 		double LabelStep(double labelPixels)
 		{
 			int size = Math.Abs(IEndPos - IStartPos);
 			if (Span <= 0 || size <= 0)
 				return 0;
-			double minStep = Math.Max(Increment, Span * labelPixels / size);
+			double minStep = Span * labelPixels / size;
+			if (Increment * 2 <= Span)
+				minStep = Math.Max(Increment, minStep);
 			if (IsDateTime)
 			{
 				foreach (double s in s_DateSteps)

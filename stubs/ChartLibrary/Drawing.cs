@@ -19,10 +19,17 @@ namespace Steema.TeeChart.Drawing
 
 	public class ChartPen
 	{
-		public Color Color { get; set; } = Color.Black;
-		public DashStyle Style { get; set; } = DashStyle.Solid;
-		public bool Visible { get; set; } = true;
-		public int Width { get; set; } = 1;
+		Color m_Color = Color.Black;
+		DashStyle m_Style = DashStyle.Solid;
+		bool m_Visible = true;
+		int m_Width = 1;
+		/// <summary>Called on every change, so the owner can repaint its chart.</summary>
+		internal Action Changed;
+
+		public Color Color { get { return m_Color; } set { m_Color = value; Changed?.Invoke(); } }
+		public DashStyle Style { get { return m_Style; } set { m_Style = value; Changed?.Invoke(); } }
+		public bool Visible { get { return m_Visible; } set { m_Visible = value; Changed?.Invoke(); } }
+		public int Width { get { return m_Width; } set { m_Width = value; Changed?.Invoke(); } }
 
 		internal Pen CreatePen()
 		{

@@ -80,11 +80,16 @@ namespace Steema.TeeChart.Styles
 
 	public class SeriesPointer
 	{
-		public int HorizSize { get; set; } = 4;
-		public int VertSize { get; set; } = 4;
+		int m_HorizSize = 4, m_VertSize = 4;
+		bool m_Visible;
+		internal Action Changed;
+
+		public int HorizSize { get { return m_HorizSize; } set { m_HorizSize = value; Changed?.Invoke(); } }
+		public int VertSize { get { return m_VertSize; } set { m_VertSize = value; Changed?.Invoke(); } }
 		public PointerStyles Style { get; set; } = PointerStyles.Circle;
-		public bool Visible { get; set; }
-		public Color Color { get; set; } = Color.Red;
+		public bool Visible { get { return m_Visible; } set { m_Visible = value; Changed?.Invoke(); } }
+		/// <summary>Empty (the default) paints the points in the series colour.</summary>
+		public Color Color { get; set; }
 		public ChartPen Pen { get; } = new ChartPen();
 	}
 
@@ -129,20 +134,25 @@ namespace Steema.TeeChart.Styles
 		public ValueList YValues { get { return vyValues; } }
 		public ColorList Colors { get; } = new ColorList();
 		public int Count { get { return XValues.Count; } }
-		public bool Active { get; set; } = true;
+		bool m_Active = true;
+		Axis m_VertAxis;
+		public bool Active { get { return m_Active; } set { m_Active = value; Repaint(); } }
 		public bool Visible { get { return Active; } set { Active = value; } }
-		public virtual Color Color { get { return m_Color; } set { m_Color = value; } }
+		public virtual Color Color { get { return m_Color; } set { m_Color = value; Repaint(); } }
 		public object Tag { get; set; }
 		public string Title { get; set; } = "";
 		public bool TreatNaNAsNull { get; set; } = true;
 		public TreatNullsStyle TreatNulls { get; set; } = TreatNullsStyle.Ignore;
 		/// <summary>Vertical axis of the series; null means the chart's left axis.</summary>
-		public Axis CustomVertAxis { get; set; }
+		public Axis CustomVertAxis { get { return m_VertAxis; } set { m_VertAxis = value; Repaint(); } }
 		public Axis GetHorizAxis { get { return m_Chart != null ? m_Chart.Axes.Bottom : null; } }
 		public Axis GetVertAxis { get { return CustomVertAxis ?? (m_Chart != null ? m_Chart.Axes.Left : null); } }
 
 		public event PaintChartEventHandler BeforeDrawValues;
 		public event PaintChartEventHandler AfterDrawValues;
+
+		/// <summary>The chart repaints when what the series shows changes.</summary>
+		internal void Repaint() { m_Chart?.Repaint(); }
 
 		public bool IsNull(int i)
 		{
@@ -210,6 +220,7 @@ namespace Steema.TeeChart.Styles
 			XValues.Clear();
 			vyValues.Clear();
 			Colors.Items.Clear();
+			Repaint();
 		}
 
 		public virtual void Delete(int index) { DeleteRange(index, 1); }
@@ -225,6 +236,7 @@ namespace Steema.TeeChart.Styles
 			vyValues.RemoveRange(index, count);
 			if (index < Colors.Count)
 				Colors.RemoveRange(index, Math.Min(count, Colors.Count - index));
+			Repaint();
 		}
 
 		double Extreme(ValueList list, bool max)
@@ -296,8 +308,8 @@ namespace Steema.TeeChart.Styles
 
 	public class BaseLine : Series
 	{
-		public BaseLine() { }
-		public BaseLine(Chart c) : base(c) { }
+		public BaseLine() : this(null) { }
+		public BaseLine(Chart c) : base(c) { LinePen.Changed = Repaint; }
 
 		public ChartPen LinePen { get; } = new ChartPen();
 
@@ -356,8 +368,8 @@ namespace Steema.TeeChart.Styles
 	/// <summary>Series with point markers.</summary>
 	public class CustomPoint : BaseLine
 	{
-		public CustomPoint() { }
-		public CustomPoint(Chart c) : base(c) { }
+		public CustomPoint() : this(null) { }
+		public CustomPoint(Chart c) : base(c) { Pointer.Changed = Repaint; }
 
 		public SeriesPointer Pointer { get; } = new SeriesPointer();
 
@@ -369,7 +381,7 @@ namespace Steema.TeeChart.Styles
 			int w = Math.Max(1, Pointer.HorizSize), h = Math.Max(1, Pointer.VertSize);
 			var r = new Rectangle(p.X - w, p.Y - h, 2 * w, 2 * h);
 			System.Drawing.Graphics canvas = G.GDIplusCanvas;
-			using (var b = new SolidBrush(Pointer.Color))
+			using (var b = new SolidBrush(Pointer.Color.IsEmpty ? Color : Pointer.Color))
 			{
 				if (Pointer.Style == PointerStyles.SmallDot)
 					canvas.FillRectangle(b, p.X, p.Y, 1, 1);
@@ -389,7 +401,8 @@ namespace Steema.TeeChart.Styles
 		public Line() { }
 		public Line(Chart c) : base(c) { Pointer.Visible = false; }
 
-		public bool Stairs { get; set; }
+		bool m_Stairs;
+		public bool Stairs { get { return m_Stairs; } set { m_Stairs = value; Repaint(); } }
 
 		public override void Draw()
 		{
@@ -423,8 +436,9 @@ namespace Steema.TeeChart.Styles
 		public FastLine() { }
 		public FastLine(Chart c) : base(c) { }
 
-		public bool DrawAllPoints { get; set; } = true;
-		public bool Stairs { get; set; }
+		bool m_DrawAllPoints = true, m_Stairs;
+		public bool DrawAllPoints { get { return m_DrawAllPoints; } set { m_DrawAllPoints = value; Repaint(); } }
+		public bool Stairs { get { return m_Stairs; } set { m_Stairs = value; Repaint(); } }
 
 		/// <summary>Sets the pen, starts the line at the first visible point and returns its index.</summary>
 		int PrepareFastLine()
