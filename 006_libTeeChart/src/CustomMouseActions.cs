@@ -145,7 +145,7 @@ namespace libTeeChart
       int dx = m_beginPos.X - screenPos.X;
       int dy = m_beginPos.Y - screenPos.Y;
 
-      // Horizontal suppresses vertical movement and Vertical suppresses horizontal movement; any
+      // X suppresses vertical movement and Y suppresses horizontal movement; any
       // other direction passes both.
       if(m_PanDirection == ZoomDirection.X)
         dy = 0;
