@@ -169,14 +169,15 @@ namespace Steema.TeeChart
 		public int MaximumOffset { get; set; }
 		public double Increment { get; set; }
 
-		public double Minimum { get { return m_Min; } set { m_Min = value; AutomaticMinimum = false; } }
-		public double Maximum { get { return m_Max; } set { m_Max = value; AutomaticMaximum = false; } }
+		public double Minimum { get { return m_Min; } set { m_Min = value; AutomaticMinimum = false; Repaint(); } }
+		public double Maximum { get { return m_Max; } set { m_Max = value; AutomaticMaximum = false; Repaint(); } }
 
 		public void SetMinMax(double min, double max)
 		{
 			Automatic = false;
 			m_Min = min;
 			m_Max = max;
+			Repaint();
 		}
 
 		void Repaint() { ParentChart?.Repaint(); }
@@ -408,7 +409,7 @@ namespace Steema.TeeChart
 
 		List<KeyValuePair<double, string>> m_Labels = new List<KeyValuePair<double, string>>();
 
-		/// <summary>Works out the labels of this paint; GetAxisLabel fires once per shown label.</summary>
+		/// <summary>Works out the labels of this paint; GetAxisLabel fires once per label, again for all when a wider text widens the step.</summary>
 		internal void PrepareLabels(Graphics g)
 		{
 			m_Labels = MakeLabels(g);
@@ -423,21 +424,30 @@ namespace Steema.TeeChart
 			if (Span <= 0 || double.IsNaN(Span) || double.IsInfinity(Span))
 				return result;
 			Font font = Labels.Font.DrawingFont;
-			SizeF sample = g.MeasureString(FormatValue(Math.Abs(m_Max) > Math.Abs(m_Min) ? m_Max : m_Min), font);
 			bool along = Horizontal == (Labels.Angle % 180 == 0);
-			double labelPixels = (along ? sample.Width : sample.Height) + Math.Max(4, Labels.Separation);
-			double step = LabelStep(labelPixels);
-			if (step <= 0)
-				return result;
-			double first = Math.Ceiling(m_Min / step - 1e-9) * step;
-			for (int i = 0; i < 1000; i++)
+			Func<string, double> extent = text => { SizeF size = g.MeasureString(text, font); return along ? size.Width : size.Height; };
+			// Labels are spaced by the widest text drawn: a text wider than the end value's widens the step.
+			double textPixels = extent(FormatValue(Math.Abs(m_Max) > Math.Abs(m_Min) ? m_Max : m_Min));
+			while (true)
 			{
-				double v = first + i * step;
-				if (v > m_Max + step * 1e-9)
-					break;
-				result.Add(new KeyValuePair<double, string>(v, Labels.Visible ? ParentChart.FormatLabel(this, FormatValue(v)) : ""));
+				result.Clear();
+				double step = LabelStep(textPixels + Math.Max(4, Labels.Separation));
+				if (step <= 0)
+					return result;
+				double first = Math.Ceiling(m_Min / step - 1e-9) * step, widest = 0;
+				for (int i = 0; i < 1000; i++)
+				{
+					double v = first + i * step;
+					if (v > m_Max + step * 1e-9)
+						break;
+					string text = Labels.Visible ? ParentChart.FormatLabel(this, FormatValue(v)) : "";
+					widest = Math.Max(widest, extent(text));
+					result.Add(new KeyValuePair<double, string>(v, text));
+				}
+				if (widest <= textPixels)
+					return result;
+				textPixels = widest;
 			}
-			return result;
 		}
 
 		internal void DrawGrid(Graphics g)

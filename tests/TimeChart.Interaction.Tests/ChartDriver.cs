@@ -17,6 +17,8 @@ public sealed class ChartDriver : IDisposable
     public readonly TimeChart Chart;
     public readonly int AxisId;
     public readonly int CurveId;
+    /// <summary>The area the chart control has painted on screen since this was last emptied.</summary>
+    public Rectangle Painted;
 
     public ChartDriver()
     {
@@ -37,6 +39,7 @@ public sealed class ChartDriver : IDisposable
         }
         control.DateTimeAdd(CurveId, times, values, false);
         Chart.FitXYScale();
+        Tee.Paint += (s, e) => Painted = Painted.IsEmpty ? e.ClipRectangle : Rectangle.Union(Painted, e.ClipRectangle);
         Refresh();
     }
 

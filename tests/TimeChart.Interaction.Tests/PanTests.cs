@@ -26,8 +26,11 @@ public class PanTests
             // The values now 50 px left of the plot's left edge and 30 px above its top will sit there.
             double xMin = d.Bottom.CalcPosPoint(d.Bottom.IStartPos - 50), yMax = d.YAxis.CalcPosPoint(d.YAxis.IStartPos - 30);
 
+            d.Painted = Rectangle.Empty;
             d.Drag(MouseButtons.Left, from, new Point(from.X + 50, from.Y + 30));
 
+            // The new range is on screen without any other repaint.
+            Assert.True(d.Painted.Contains(plot));
             Assert.Equal(xMin, d.XRange().Item1, 6);
             Assert.Equal(x0.Item2 - x0.Item1, d.XRange().Item2 - d.XRange().Item1, 6);
             Assert.Contains(d.Chart.GetXaxisID, changed);
@@ -80,10 +83,13 @@ public class PanTests
             var both = MouseButtons.Left | MouseButtons.Right;
             int y = plot.Bottom + 5;
             double xMin = d.Bottom.CalcPosPoint(d.Bottom.IStartPos - 40);
+            d.Painted = Rectangle.Empty;
             d.Move(both, new Point(plot.Left + 200, y));
             d.Move(both, new Point(plot.Left + 240, y));
             d.Move(MouseButtons.None, new Point(plot.Left + 240, y));
+            Application.DoEvents();
 
+            Assert.True(d.Painted.Contains(plot));
             Assert.Equal(xMin, d.XRange().Item1, 6);
             Assert.Equal(y0, d.YRange());
             Assert.Contains(changed, e => e.AxisId == d.Chart.GetXaxisID);

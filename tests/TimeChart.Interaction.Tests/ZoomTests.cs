@@ -153,8 +153,10 @@ public class ZoomTests
 
             // The right button keeps the minimum and moves the maximum so that the pressed value
             // ends up under the mouse.
+            d.Painted = Rectangle.Empty;
             d.Drag(MouseButtons.Right, new Point(x, press), new Point(x, press - 80));
 
+            Assert.True(d.Painted.Contains(d.Plot));
             Assert.Equal(y0.Item1, d.YRange().Item1, 9);
             Assert.True(d.YRange().Item2 < y0.Item2);
             Assert.InRange(d.YAxis.CalcYPosValue(anchor), press - 81, press - 79);

@@ -92,6 +92,44 @@ public class LabelTests
         }
     }
 
+    [Fact]
+    public void YAxisLabelsOverZeroToFiveStandApart()
+    {
+        using (var host = new ChartHost())
+        {
+            host.Form.Height = 500;
+            var plot = (TChart)host.Plot;
+            int curve = host.AddCurve("T1", Color.Red, 0, 100, 1, 0.05);
+            host.Chart.SetYScaleRange(host.Chart.GetAxis(curve), 0, 5);
+            Axis axis = null;
+            var labels = new List<string>();
+            GetAxisLabelEventHandler seen = (s, e) =>
+            {
+                // A paint may work the labels out again with a wider step: only its last run counts.
+                if (s == plot.Axes.Bottom)
+                    return;
+                if (labels.Count > 0 && double.Parse(e.LabelText) <= double.Parse(labels.Last()))
+                    labels.Clear();
+                axis = (Axis)s;
+                labels.Add(e.LabelText);
+            };
+            plot.GetAxisLabel += seen;
+            plot.Refresh();
+            plot.GetAxisLabel -= seen;
+
+            Assert.True(labels.Count > 2);
+            // The labels are turned along the y axis, in the axis' default font, and keep its separation apart.
+            using (var font = new Font(FontFamily.GenericSansSerif, 8f))
+            using (Graphics g = plot.CreateGraphics())
+            {
+                float widest = labels.Max(l => g.MeasureString(l, font).Width);
+                for (int i = 1; i < labels.Count; i++)
+                    Assert.True(axis.CalcYPosValue(double.Parse(labels[i - 1])) - axis.CalcYPosValue(double.Parse(labels[i])) >= widest + axis.Labels.Separation,
+                        labels[i - 1] + " and " + labels[i] + " run together");
+            }
+        }
+    }
+
     /// <summary>A zone a fixed offset east of UTC, without daylight saving.</summary>
     class FixedZone : TimeZone
     {
