@@ -215,9 +215,9 @@ namespace libTeeChart
 				axis.OtherSide = true ;
 				axis.Title.Angle = 90;
 			}
-			// Records the side of every custom axis, not only this one; while stacked, those are
-			// the alternated sides written by the vertical layout.
-			SaveState();
+			// Records the side of this axis only; while stacked, the others hold the alternated
+			// sides written by the vertical layout, not their chosen placement.
+			m_AxisPosition[axis] = axis.OtherSide;
 			Refresh();
 		}
 		/// <summary>
@@ -291,9 +291,10 @@ namespace libTeeChart
 		public void SetYScaleName(CustomAxis axis, string name)
 		{
 			axis.Title.Text = name;
-			// Nothing is refreshed here, and CheckHideTitle hides the title again on the next
-			// refresh while the chart is narrower than HIDETITLEPIXEL.
+			// The refresh makes room for the title; CheckHideTitle hides it again while the chart
+			// is narrower than HIDETITLEPIXEL.
 			axis.Title.Visible=true;
+			Refresh();
 		}
 
 		/// <summary>
@@ -644,11 +645,12 @@ namespace libTeeChart
 			get { return m_Stacked; }
 			set 
 			{ 
+				bool wasStacked = m_Stacked;
 				m_Stacked = value;
-				if ( m_Stacked )
+				if ( m_Stacked && !wasStacked )
 				{
 					// Sides are saved before the vertical layout alternates them, so unstacking
-					// restores the chosen placement.
+					// restores the chosen placement; while already stacked they are alternated.
 					SaveState();
 				}
 				

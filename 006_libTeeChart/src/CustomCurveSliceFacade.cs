@@ -95,7 +95,7 @@ namespace libTeeChart
         public SliceProperties GetProperties()
         {
             return new SliceProperties(this.m_Ccs.Start, this.m_Ccs.End,
-                this.m_Ccs.Color, this.m_Ccs.Color, this.m_Ccs.PenWidth, 
+                this.m_Ccs.Color, this.m_Ccs.PenColor, this.m_Ccs.PenWidth, 
                 this.m_Ccs.FillStyle, this.m_Ccs.Transparency);
         }
 

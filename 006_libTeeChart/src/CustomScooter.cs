@@ -210,9 +210,11 @@ namespace libTeeChart
         #region Determine if scooter is still inside the window
         int scooterPos = scooter.Axis.CalcPosValue(scooter.Value);
 
-        // The ends in pixels, widened by the axis offsets.
-        int max = scooter.Axis.CalcPosValue(scooter.Axis.Maximum) + scooter.Axis.MaximumOffset;
-        int min = scooter.Axis.CalcPosValue(scooter.Axis.Minimum) - scooter.Axis.MinimumOffset;
+        // The ends in pixels, widened by the axis offsets; on a vertical axis the maximum lies
+        // at the smaller pixel, so the offsets count the other way.
+        int outward = (this.ScooterOrientation == AxisOrientation.Vertical) ? -1 : 1;
+        int max = scooter.Axis.CalcPosValue(scooter.Axis.Maximum) + outward * scooter.Axis.MaximumOffset;
+        int min = scooter.Axis.CalcPosValue(scooter.Axis.Minimum) - outward * scooter.Axis.MinimumOffset;
         // For now assume minimum value is smaller than maximum value
 
         if (this.ScooterOrientation == AxisOrientation.Horizontal)
@@ -273,8 +275,12 @@ namespace libTeeChart
 
         this.EndDragLine -= new ColorLineToolOnDragEventHandler(this.HandleEndScooterDrag);
 
-        this.m_Chart.MouseMove -= new MouseEventHandler(this.HandleMouseMove);
-        this.m_Chart.MouseLeave -= new EventHandler(this.HandleMouseLeave);
+        // The parameterless constructor hooks no chart, so there is nothing to unhook.
+        if (this.m_Chart != null)
+        {
+          this.m_Chart.MouseMove -= new MouseEventHandler(this.HandleMouseMove);
+          this.m_Chart.MouseLeave -= new EventHandler(this.HandleMouseLeave);
+        }
       }
 
       base.Dispose(disposing);

@@ -137,8 +137,10 @@ namespace libTeeChart
 		/// Ensure the buffer will fit the chart.  Create a new one if needed
 		/// </summary>
 		protected void EnsureBuffer() {
-            int width = m_Chart.Width;
-            int height = m_Chart.Height;
+            // At least 1 x 1: a zero width or height, as in a minimized form, makes the Bitmap
+            // constructor throw.
+            int width = Math.Max(m_Chart.Width, 1);
+            int height = Math.Max(m_Chart.Height, 1);
 			// The bitmap is reused while the chart size is unchanged; for example, it is rebuilt
 			// only when 800x600 becomes 800x601.
 			if (m_Buffer != null && m_Buffer.Width == width && m_Buffer.Height == height) {
@@ -153,7 +155,6 @@ namespace libTeeChart
 				m_Buffer.Dispose();
 				m_Buffer = null;
 			}
-			// A zero width or height makes the Bitmap constructor throw.
 			m_Buffer = new Bitmap(width, height, PixelFormat.Format24bppRgb);
 			m_BufferGraphics = Graphics.FromImage(m_Buffer);
 		}

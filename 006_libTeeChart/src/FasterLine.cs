@@ -72,10 +72,10 @@ namespace libTeeChart
 		internal Chart chart;
 
 		/// <summary>
-		/// This constructor leaves chart, m_GapIndex and the reflected method unset, and Add and
-		/// Draw rely on all three.
+		/// Sets up the same state as the chart constructor; the chart is the one the series is
+		/// later added to.
 		/// </summary>
-		public FasterLine()
+		public FasterLine() : this(null)
 		{}
 
 		public FasterLine(Chart chart): base(chart)
@@ -154,7 +154,7 @@ namespace libTeeChart
 			var start = (int)m_dynPrepareFastLine.Invoke(this, new object[] { });
 
 			// Get active chart width in px
-			int chartBoundsWidth = chart.ChartBounds.Width;
+			int chartBoundsWidth = Chart.ChartBounds.Width;
 			int stride = 1;
             if (SamplingTime>0 && chartBoundsWidth > 0)
             {
@@ -173,6 +173,12 @@ namespace libTeeChart
 				var prev = start;
 				foreach (var gapIdx in m_GapIndex)
 				{
+					// Gaps before the first visible point are passed over, and those after the
+					// last one end the loop, so only visible points are drawn, in order.
+					if (gapIdx < start)
+						continue;
+					if (gapIdx > lastVisible)
+						break;
 					// Draw just left side of gapIdx and record what point was draw.
 					// Heuristics: If left side is the last point, the right point may be a gap.
 					DrawSegment(prev, gapIdx, stride, ref prev);
@@ -213,6 +219,8 @@ namespace libTeeChart
 			set
 			{
 				m_SamplingTime = value;
+				// The gaps depend on the sampling time, so they are found again.
+				CheckRange(0, false);
 			}
 		}
 
@@ -242,7 +250,8 @@ namespace libTeeChart
 				var expected =  timePerPixel + XValues[i];
 				var actual = XValues[i + 1];
 
-				if(m_JitterTol * timePerPixel < Math.Abs(expected - actual))
+				// Without a positive sampling time no step counts as a gap.
+				if(timePerPixel > 0 && m_JitterTol * timePerPixel < Math.Abs(expected - actual))
 					m_GapIndex.Add(i+1);
 			}
 		}

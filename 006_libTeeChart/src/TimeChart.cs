@@ -454,13 +454,13 @@ namespace libTeeChart
                             {
                                 break;
                             }
-                            //increase new end
-                            end = m_SliceList[j].End;
+                            //increase new end; a slice lying inside the span leaves it as it is
+                            end = Math.Max(end, m_SliceList[j].End);
 
                             ++j;
                         }
 
-                        // The merged end is the end of the last slice folded in. j already points
+                        // The merged end is the largest end of the slices folded in. j already points
                         // at the first slice that was not folded in, so the outer loop resumes
                         // there.
                         m_MergedSlices.Add(new PlainSlice {Start = start, End = end});
@@ -2097,8 +2097,9 @@ namespace libTeeChart
                     if(sliceExists && i >= nextStart)
                     {
                         // Jumping to the slice's end index lets the loop's ++ resume one past it,
-                        // so the end index is skipped as well.
-                        i = nextEnd;
+                        // so the end index is skipped as well. A slice that ended before i is
+                        // only passed over, and i is checked again against the next one.
+                        i = Math.Max(nextEnd, i - 1);
                         sliceExists = GetBoundaryValueOfNextSlice(badSlices, next, nextStart, out next, out nextStart, out nextEnd);
                     }
 
@@ -4542,14 +4543,13 @@ namespace libTeeChart
             DateTime labelTime;
             DateTimeFormatInfo currentDateTimeFormat = DateTimeFormatInfo.CurrentInfo;
             NumberFormatInfo currentNumberFormat = NumberFormatInfo.CurrentInfo;
-            // The pattern mirrors DEFAULTTIMEFORMAT with the current culture's date, time and
-            // decimal separators inserted literally. This lets label text in that layout be parsed
-            // back with the invariant culture.
+            // The pattern mirrors DEFAULTTIMEFORMAT with the current culture's date and time
+            // separators inserted literally; the dot before the milliseconds is a literal in both.
+            // This lets label text in that layout be parsed back with the invariant culture.
             String culturespecificSortableDateTimeFormat =
-                String.Format("yyyy{0}MM{0}dd HH{1}mm{1}ss{2}fff",
+                String.Format("yyyy{0}MM{0}dd HH{1}mm{1}ss.fff",
                               currentDateTimeFormat.DateSeparator,
-                              currentDateTimeFormat.TimeSeparator,
-                              currentNumberFormat.NumberDecimalSeparator);
+                              currentDateTimeFormat.TimeSeparator);
 
             // If parsing fails, labelTime is DateTime.MinValue and the label is built from that.
             DateTime.TryParseExact(e.LabelText, culturespecificSortableDateTimeFormat, System.Globalization.CultureInfo.InvariantCulture,
@@ -5116,12 +5116,15 @@ namespace libTeeChart
             {
                 // Get the font size of the axis drawed
 				Steema.TeeChart.Drawing.ChartFont cf = g.Font;
+                // Only a font created here is disposed; g.Font belongs to the graphics object.
+                bool disposeCf = false;
                 if (m_AxisLayOutManager != null)
                 {
                     float fontSize = m_AxisLayOutManager.FontSize;
                     if (fontSize > 0)
                     {
                         cf = new ChartFont(tChart1.Chart, new Font(FONT, fontSize));
+                        disposeCf = true;
                     }
                 }
 
@@ -5149,6 +5152,10 @@ namespace libTeeChart
                     g.TextOut(g.Chart.Width - (int)highValue.Width - 5, top, strXHigh);
                     g.TextOut(5, top, strXLow);
                     g.TextOut(g.Chart.Width / 2 - (int)(unit.Width / 2), top, strXUnits);
+                }
+                if (disposeCf)
+                {
+                    cf.Dispose();
                 }
             }
             else
@@ -6587,6 +6594,7 @@ namespace libTeeChart
 			
 			// Get the font size of the axis drawed
 			ChartFont cf = gg.Font;
+			bool disposeCf = false;
 
 			if (m_AxisLayOutManager != null)
 			{
@@ -6595,6 +6603,7 @@ namespace libTeeChart
 			    if (fontSize > 0)
 			    {
                     cf = new ChartFont(tChart1.Chart, new Font(FONT, fontSize));
+                    disposeCf = true;
 			    }
 			}
             
@@ -6664,6 +6673,11 @@ namespace libTeeChart
                         extraLegend = n;
                     }
                 }
+			}
+
+			if (disposeCf)
+			{
+			    cf.Dispose();
 			}
 		}
 

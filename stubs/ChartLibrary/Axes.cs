@@ -362,8 +362,6 @@ namespace Steema.TeeChart
 			if (IsDateTime)
 			{
 				string format = string.IsNullOrEmpty(Labels.DateTimeFormat) ? "G" : Labels.DateTimeFormat;
-				// The decimal point of the seconds is written as the culture's decimal separator.
-				format = format.Replace(".", "'" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "'");
 				DateTime t = DateTime.FromOADate(v);
 				if (Labels.LabelsAsLocalTime)
 					t = t.ToLocalTime();

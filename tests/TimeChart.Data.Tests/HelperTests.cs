@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using DALRIREX.Chart;
 using libTeeChart;
 using Steema.TeeChart;
@@ -84,6 +86,73 @@ public class HelperTests
             line.Delete(0);
             drawn = line.Paint(chart);
             Assert.Equal(new[] { 501, 502, 503, 504, 509 }, drawn.Where(i => i > 500 && i <= 510));
+        }
+    }
+
+    [Fact]
+    public void FasterLineDrawsEachVisiblePointOnceInOrder()
+    {
+        using (var chart = new TChart())
+        {
+            // Without a sampling time no step is a gap.
+            var line = new DrawnIndices(chart.Chart);
+            for (int i = 0; i < 10; i++)
+                line.Add(i, 0);
+            Assert.Equal(Enumerable.Range(1, 9), line.Paint(chart));
+
+            // Gaps at index 20 and 80 lie before and after the visible x range 40..60.
+            line.Clear();
+            line.SamplingTime = 1;
+            for (int i = 0; i < 100; i++)
+                line.Add(i + (i >= 20 ? 5 : 0) + (i >= 80 ? 5 : 0), 0);
+            chart.Axes.Bottom.SetMinMax(40, 60);
+            var drawn = line.Paint(chart);
+            Assert.Equal(Enumerable.Range(35, drawn.Count), drawn);
+            Assert.InRange(drawn.Last(), 55, 56);
+        }
+    }
+
+    [Fact]
+    public void PartsMadeWithoutAChartWorkOnceAddedOrDisposed()
+    {
+        using (var chart = new TChart())
+        {
+            var line = new FasterLine();
+            line.Add(0, 1);
+            line.Clear();
+            line.Add(0, 1);
+            line.Add(1, 2);
+            line.Chart = chart.Chart;
+            using (var bmp = new Bitmap(200, 100))
+            using (var g = Graphics.FromImage(bmp))
+                chart.Draw(g);
+        }
+        new CustomScooter().Dispose();
+    }
+
+    [Fact]
+    public void CurveSlicePropertiesKeepPenAndFillColourApart()
+    {
+        using (var chart = new CustomTeeChart())
+        {
+            ICurveSlice slice = new CustomCurveSliceManager().CreateCurveSlice(chart, null);
+            slice.SetProperties(new SliceProperties(1, 2, Color.Yellow, Color.Green, 2, 30));
+            var properties = slice.GetProperties();
+            Assert.Equal(Color.Yellow.ToArgb(), properties.FillColor.ToArgb());
+            Assert.Equal(Color.Green.ToArgb(), properties.PenColor.ToArgb());
+        }
+    }
+
+    [Fact]
+    public void AChartWithoutAnyAreaStillPaints()
+    {
+        // As in a minimized window: the control has no area, and its chart is painted anyway.
+        using (var chart = new TimeChart { Width = 0, Height = 0 })
+        {
+            using (var bmp = new Bitmap(10, 10))
+            using (var g = Graphics.FromImage(bmp))
+                typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(chart.TeeChart, new object[] { new PaintEventArgs(g, new Rectangle(0, 0, 10, 10)) });
         }
     }
 

@@ -385,6 +385,22 @@ public class JobTests
     }
 
     [Fact]
+    public void UnstackingRestoresTheChosenSides()
+    {
+        using (var host = new Host())
+        {
+            IChartControl c = host.Chart;
+            var axes = new[] { "A", "B", "C" }.Select(name => c.CreateYaxis(name, DockPosition.left)).ToArray();
+            // Stacked axes alternate sides; stacking twice or moving one meanwhile keeps the others' choice.
+            c.Stacked = true;
+            c.Stacked = true;
+            c.SetDockPosition(axes[2], DockPosition.right);
+            c.Stacked = false;
+            Assert.Equal(new[] { DockPosition.left, DockPosition.left, DockPosition.right }, axes.Select(c.GetDockPosition).ToArray());
+        }
+    }
+
+    [Fact]
     public void FittingCopesWithEmptyCurvesAndXyPlotsGetAMargin()
     {
         using (var host = new Host())
@@ -428,6 +444,12 @@ public class JobTests
             c.FitYScaleToXViewRange(axis);
             c.GetYScaleRange(axis, out min, out max);
             Assert.Equal(new[] { -23.95, 524.95 }, new[] { min, max }, new Near());
+            // A bad slice wholly before the view brings no earlier point into the fit.
+            c.IgnoreBadSlicesOnFitYScale = true;
+            c.SetXScaleRange(times[5].ToOADate(), times[9].ToOADate(), true);
+            c.FitYScaleToXViewRange(axis);
+            c.GetYScaleRange(axis, out min, out max);
+            Assert.Equal(new[] { 4.8, 9.2 }, new[] { min, max }, new Near());
 
             // The axis layout waits for the outermost EndChanges.
             double margin = host.Chart.TeeChart.Panel.MarginRight;

@@ -145,6 +145,12 @@ public class SliceTests
             d.Chart.AddCurveSlice(Solid(20, 40), d.CurveId);
             using (var bmp = d.Snapshot())
                 Assert.True(ChartDriver.Reddish(bmp.GetPixel(inside.X, inside.Y)));
+
+            // A slice lying inside a longer one leaves the whole longer span shaded.
+            d.Chart.AddCurveSlice(Solid(50, 90), d.CurveId);
+            d.Chart.AddCurveSlice(Solid(60, 70), d.CurveId);
+            using (var bmp = d.Snapshot())
+                Assert.True(ChartDriver.Reddish(bmp.GetPixel(d.XPix(ChartDriver.T(80)), y)));
         }
     }
 }

@@ -63,6 +63,19 @@ public class LabelTests
             string shifted = BottomLabels(host, out u)[0];
             Assert.Equal(TimeSpan.Parse(first).Add(TimeSpan.FromHours(2)), TimeSpan.Parse(shifted));
 
+            // Under a culture with a decimal comma the labels still come from their own times.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                ShowSpan(host, ChartHost.Start, TimeSpan.FromMinutes(10));
+                Assert.All(BottomLabels(host, out u), l => Assert.InRange(TimeSpan.Parse("0:" + l).TotalMinutes, 4, 14));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
             Assert.NotEmpty(BottomLabels(host, out u, false));
             host.Chart.AxisLabelsEnabled = false;
             Assert.Empty(BottomLabels(host, out u, false));

@@ -79,7 +79,8 @@ namespace DALRIREX.Chart
             {
                 m_ReverseLookup.Remove( oldValue );
             }
-            m_ForwardLookup.Add( item.Key, item.Value );
+            // The old pair is replaced in both maps, as the indexer does.
+            m_ForwardLookup[ item.Key ] = item.Value;
             m_ReverseLookup.Add( item.Value, new KeyBox( item.Key ) );
         }
 
@@ -128,7 +129,16 @@ namespace DALRIREX.Chart
         public void Add( KeyT key, ValueT value )
         {
             m_ForwardLookup.Add( key, value );
-            m_ReverseLookup.Add( value, new KeyBox( key ) );
+            try
+            {
+                m_ReverseLookup.Add( value, new KeyBox( key ) );
+            }
+            catch
+            {
+                // A null value, or one already stored under another key, leaves both maps as they were.
+                m_ForwardLookup.Remove( key );
+                throw;
+            }
         }
 
         public bool Remove( KeyT key )
