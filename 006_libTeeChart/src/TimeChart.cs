@@ -460,9 +460,9 @@ namespace libTeeChart
                             ++j;
                         }
 
-                        // The merged end is the largest end of the slices folded in. j already points
-                        // at the first slice that was not folded in, so the outer loop resumes
-                        // there.
+                        // The merged end is the largest end of the slices folded in. j already
+                        // points at the first slice that was not folded in, so the outer loop
+                        // resumes there.
                         m_MergedSlices.Add(new PlainSlice {Start = start, End = end});
 
                         //continue iteration at next value

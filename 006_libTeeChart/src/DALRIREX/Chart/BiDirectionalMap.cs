@@ -135,7 +135,8 @@ namespace DALRIREX.Chart
             }
             catch
             {
-                // A null value, or one already stored under another key, leaves both maps as they were.
+                // A null value, or one already stored under another key, leaves both maps as
+                // they were.
                 m_ForwardLookup.Remove( key );
                 throw;
             }
