@@ -101,8 +101,7 @@ namespace AxOPC4ZALTALIN
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("EncryptString", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            string encryptStringResult = this.ocx.EncryptString(clearText);
-            return encryptStringResult;
+            return this.ocx.EncryptString(clearText);
         }
 
         protected override void AttachInterfaces()
@@ -206,8 +205,7 @@ namespace AxOPC4ZALTALIN
             }
             // The cast throws InvalidCastException if the control's enumerator does not implement
             // IEnumerator.
-            System.Collections.IEnumerator getEnumeratorResult = ((System.Collections.IEnumerator)(this.ocx.GetEnumerator()));
-            return getEnumeratorResult;
+            return ((System.Collections.IEnumerator)(this.ocx.GetEnumerator()));
         }
 
         public virtual void Load()
@@ -262,8 +260,7 @@ namespace AxOPC4ZALTALIN
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("Find", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            OPC4ZALTALIN.IOPCConnectionInfo findResult = this.ocx.Find(connName);
-            return findResult;
+            return this.ocx.Find(connName);
         }
 
         protected override void AttachInterfaces()
