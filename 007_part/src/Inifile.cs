@@ -89,13 +89,13 @@ internal class IniFile {
           //Handle line normally if it has an assignment
           if (line.IndexOf('=') > 0) {
             //Parse out the assignment and add it to the current KeyValuePairs
-            string var = line.Substring(0, line.IndexOf('=')).Trim();
+            string key = line.Substring(0, line.IndexOf('=')).Trim();
             // "Key=" stores ""; a line starting with '=' is ignored.
-            string val = "";
+            string value = "";
             // Only the first '=' splits, so "a=b=c" gives value "b=c".
             if (line.IndexOf('=') < (line.Length - 1))
-              val = line.Substring(line.IndexOf('=') + 1).Trim();
-            KeyValuePairs.Add(new Pair<string, string>(var, val));
+              value = line.Substring(line.IndexOf('=') + 1).Trim();
+            KeyValuePairs.Add(new Pair<string, string>(key, value));
           }
         }
       }
