@@ -10,7 +10,7 @@ namespace OPC4ZALTALIN {
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("A98CE208-B460-42E7-9D85-3D0B4D619D92")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(320)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FDual | System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
     public interface IClientCtrl2 : IClientCtrlEx {
         
         /// <summary>
@@ -454,7 +454,7 @@ namespace OPC4ZALTALIN {
         
         [System.Runtime.InteropServices.DispIdAttribute(47)]
         bool CanWriteVQ {
-            // Read-only. The shown code states no link between this flag and the VQ write methods.
+            // Read-only.
             [System.Runtime.InteropServices.DispIdAttribute(47)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;

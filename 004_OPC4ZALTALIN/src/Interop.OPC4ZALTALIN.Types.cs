@@ -4,9 +4,10 @@ namespace OPC4ZALTALIN
     using System.Collections;
     using System.Runtime.InteropServices;
 
-    // Types the other files of this part use but do not hold, each with only the members its users
-    // need. The code gives none of these interfaces' GUIDs, so each is declared without a Guid, and
-    // so without ComImport, which needs one: the real IIDs are in the control's type library.
+    // Types the other files of this assembly use but do not hold, each with only the members its
+    // users need. The code gives none of these interfaces' GUIDs, so each is declared without a
+    // Guid, and so without ComImport, which needs one: the real IIDs are in the control's type
+    // library.
 
     /// <summary>
     /// Only vtEMPTY is used, as the default of every vtRequested/vtType parameter; 0 is VT_EMPTY.
