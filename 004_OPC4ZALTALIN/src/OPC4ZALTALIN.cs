@@ -36,10 +36,10 @@ namespace OPC4ZALTALIN
         /// <summary>
         /// HostChanged.
         /// </summary>
-        public void HostChanged(string a)
+        public void HostChanged(string host)
         {
             if (this.m_HostChangedDelegate != null) {
-                this.m_HostChangedDelegate(a);
+                this.m_HostChangedDelegate(host);
                 return;
             }
         }
@@ -47,10 +47,10 @@ namespace OPC4ZALTALIN
         /// <summary>
         /// ProgIDChanged.
         /// </summary>
-        public void ProgIDChanged(string a)
+        public void ProgIDChanged(string progID)
         {
             if (this.m_ProgIDChangedDelegate != null) {
-                this.m_ProgIDChangedDelegate(a);
+                this.m_ProgIDChangedDelegate(progID);
                 return;
             }
         }
@@ -110,10 +110,10 @@ namespace OPC4ZALTALIN
         /// <summary>
         /// ItemChanged.
         /// </summary>
-        public void ItemChanged(string a, object b)
+        public void ItemChanged(string item, object value)
         {
             if (this.m_ItemChangedDelegate != null) {
-                this.m_ItemChangedDelegate(a, b);
+                this.m_ItemChangedDelegate(item, value);
                 return;
             }
         }
@@ -121,10 +121,10 @@ namespace OPC4ZALTALIN
         /// <summary>
         /// ProviderAdvise.
         /// </summary>
-        public void ProviderAdvise(string a, bool b)
+        public void ProviderAdvise(string szItem, bool bEnabled)
         {
             if (this.m_ProviderAdviseDelegate != null) {
-                this.m_ProviderAdviseDelegate(a, b);
+                this.m_ProviderAdviseDelegate(szItem, bEnabled);
                 return;
             }
         }
@@ -132,22 +132,23 @@ namespace OPC4ZALTALIN
         /// <summary>
         /// ProviderRead.
         /// </summary>
-        public bool ProviderRead(string a, ref object b, ref int c)
+        public bool ProviderRead(string szItem, ref object pValue, ref int pExpiration)
         {
-            // The COM side passes b and c by ref but the handler takes them as out, so any handler
-            // must assign both. With no handler, b and c keep the caller's values and false is
-            // returned.
-            return ((this.m_ProviderReadDelegate != null) && this.m_ProviderReadDelegate(a, out b, out c));
+            // The COM side passes pValue and pExpiration by ref but the handler takes them as out,
+            // so any handler must assign both. With no handler, pValue and pExpiration keep the
+            // caller's values and false is returned.
+            return ((this.m_ProviderReadDelegate != null) && this.m_ProviderReadDelegate(szItem, out pValue, out pExpiration));
         }
 
         /// <summary>
         /// ProviderWrite.
         /// </summary>
-        public bool ProviderWrite(string a, ref object b, ref int c)
+        public bool ProviderWrite(string szItem, ref object pValue, ref int pExpiration)
         {
-            // b stays ref so the handler sees the value being written, while c is out and must be
-            // set by the handler. With no handler, false is returned and nothing is changed.
-            return ((this.m_ProviderWriteDelegate != null) && this.m_ProviderWriteDelegate(a, ref b, out c));
+            // pValue stays ref so the handler sees the value being written, while pExpiration is
+            // out and must be set by the handler. With no handler, false is returned and nothing is
+            // changed.
+            return ((this.m_ProviderWriteDelegate != null) && this.m_ProviderWriteDelegate(szItem, ref pValue, out pExpiration));
         }
 
         internal _IClientCtrlEvents_SinkHelper()
@@ -190,10 +191,10 @@ namespace OPC4ZALTALIN
         /// <summary>
         /// ItemChanged.
         /// </summary>
-        public void ItemChanged(string a)
+        public void ItemChanged(string item)
         {
             if (this.m_ItemChangedDelegate != null) {
-                this.m_ItemChangedDelegate(a);
+                this.m_ItemChangedDelegate(item);
                 return;
             }
         }
