@@ -18,9 +18,9 @@ namespace OPC4ZALTALIN
         private IConnectionPoint m_ConnectionPoint;
         private List<TSink> m_aEventSinkHelpers;
 
-        protected EventProvider(object obj)
+        protected EventProvider(object connectionPointContainer)
         {
-            this.m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer)obj, false);
+            this.m_wkConnectionPointContainer = new WeakReference((IConnectionPointContainer)connectionPointContainer, false);
         }
 
         /// <summary>
@@ -42,12 +42,12 @@ namespace OPC4ZALTALIN
         }
 
         /// <summary>
-        /// Unadvises the first sink whose delegate, as read by handlerOf, equals d.
+        /// Unadvises the first sink whose delegate, as read by handlerOf, equals handler.
         /// </summary>
-        protected void Remove(Func<TSink, Delegate> handlerOf, Delegate d)
+        protected void Remove(Func<TSink, Delegate> handlerOf, Delegate handler)
         {
             lock (this) {
-                TSink sink = this.m_aEventSinkHelpers?.Find(s => handlerOf(s) != null && handlerOf(s).Equals(d));
+                TSink sink = this.m_aEventSinkHelpers?.Find(s => handlerOf(s) != null && handlerOf(s).Equals(handler));
                 if (sink == null) {
                     return;
                 }
@@ -69,7 +69,7 @@ namespace OPC4ZALTALIN
     /// </summary>
     internal sealed class _IClientCtrlEvents_EventProvider : EventProvider<_IClientCtrlEvents, _IClientCtrlEvents_SinkHelper>, _IClientCtrlEvents_Event
     {
-        public _IClientCtrlEvents_EventProvider(object obj) : base(obj)
+        public _IClientCtrlEvents_EventProvider(object connectionPointContainer) : base(connectionPointContainer)
         {
         }
 
@@ -117,7 +117,7 @@ namespace OPC4ZALTALIN
     /// </summary>
     internal sealed class _IServerBrowserEvents_EventProvider : EventProvider<_IServerBrowserEvents, _IServerBrowserEvents_SinkHelper>
     {
-        public _IServerBrowserEvents_EventProvider(object obj) : base(obj)
+        public _IServerBrowserEvents_EventProvider(object connectionPointContainer) : base(connectionPointContainer)
         {
         }
 
@@ -147,7 +147,7 @@ namespace OPC4ZALTALIN
     /// </summary>
     internal sealed class _IItemBrowserEvents_EventProvider : EventProvider<_IItemBrowserEvents, _IItemBrowserEvents_SinkHelper>
     {
-        public _IItemBrowserEvents_EventProvider(object obj) : base(obj)
+        public _IItemBrowserEvents_EventProvider(object connectionPointContainer) : base(connectionPointContainer)
         {
         }
 
