@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Security;
 using ZALTALIN.Formula;
-using b;
+using CrtImplementationDetails;
 
 // The rest of Module1: functions of the native core and the runtime's start-up glue (a host not
 // rebuilt), and the start-up state they share.

@@ -10,7 +10,7 @@ using std;
 using ZALTALIN.Conversion;
 using ZALTALIN.Formula;
 using ZALTALIN.FormulaNET;
-using b;
+using CrtImplementationDetails;
 
 internal partial class Module1
 {

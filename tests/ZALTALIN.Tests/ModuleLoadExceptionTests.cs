@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
-using b;
+using CrtImplementationDetails;
 using Xunit;
 
 public class ModuleLoadExceptionTests
@@ -11,11 +11,11 @@ public class ModuleLoadExceptionTests
     {
         var e = new ModuleLoadExceptionHandlerException("load failed", new InvalidOperationException("primary"), new FormatException("nested"));
         string text = e.ToString();
-        Assert.StartsWith("\nb.ModuleLoadExceptionHandlerException: load failed\n--- Start of primary exception ---\nSystem.InvalidOperationException: primary\n--- End of primary exception ---\n", text);
+        Assert.StartsWith("\nCrtImplementationDetails.ModuleLoadExceptionHandlerException: load failed\n--- Start of primary exception ---\nSystem.InvalidOperationException: primary\n--- End of primary exception ---\n", text);
         Assert.Contains("\n--- Start of nested exception ---\nSystem.FormatException: nested\n--- End of nested exception ---\n", text);
 
         string empty = new ModuleLoadExceptionHandlerException("m", null, null).ToString();
-        Assert.Equal("\nb.ModuleLoadExceptionHandlerException: m\n--- Start of primary exception ---\n\n--- End of primary exception ---\n\n--- Start of nested exception ---\n\n--- End of nested exception ---\n", empty);
+        Assert.Equal("\nCrtImplementationDetails.ModuleLoadExceptionHandlerException: m\n--- Start of primary exception ---\n\n--- End of primary exception ---\n\n--- Start of nested exception ---\n\n--- End of nested exception ---\n", empty);
     }
 
     [Fact]

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace b
+namespace CrtImplementationDetails
 {
     //! ModuleLoadException is the exception thrown when a module load fails. This is
     //!  a specialization of Exception and may contain additional information about
