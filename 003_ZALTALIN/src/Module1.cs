@@ -1542,8 +1542,8 @@ OnProcessExit(
 [PrePrepareMethod]
 internal static void
 OnUnloadEvent(
-	object A_0,
-	EventArgs A_1)
+	object sender,
+	EventArgs e)
 {
 	// Cleanup runs at most once. It needs a nonzero UnloadEventsPending, and Interlocked.Exchange
 	// lets only the first event that sees UnloadGuard at zero continue; later events do nothing.

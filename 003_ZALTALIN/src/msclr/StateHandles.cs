@@ -37,12 +37,12 @@ namespace msclr
 		}
 
 		/// <summary>
-		/// The wrapper is released only when A_0 is true, as it is from Dispose(); this class has
+		/// The wrapper is released only when disposing is true, as it is from Dispose(); this class has
 		/// no finalizer.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				ReleaseHandle();
 			}
@@ -84,9 +84,9 @@ namespace msclr
 			return (m_handle != null);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				ReleaseHandle();
 			}
@@ -127,9 +127,9 @@ namespace msclr
 			return (m_handle != null);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				ReleaseHandle();
 			}
@@ -170,9 +170,9 @@ namespace msclr
 			return (m_handle != null);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				ReleaseHandle();
 			}
