@@ -511,20 +511,18 @@ AllocateBeArray(
 	{
 		jc();
 	}
-	uint num = _Count * 64;
+	uint bytes = _Count * 64;
 	// A zero byte count returns null without allocating. Requests of 4096 bytes or more go through
 	// AllocateAligned; smaller ones use plain new.
-	if (num == 0)
+	if (bytes == 0)
 	{
 		return null;
 	}
-	if (num >= 4096)
+	if (bytes >= 4096)
 	{
-		void* result = AllocateAligned(num);
-		return (bc*)result;
+		return (bc*)AllocateAligned(bytes);
 	}
-	void* result2 = @new(num);
-	return (bc*)result2;
+	return (bc*)@new(bytes);
 }
 
 internal static unsafe char*
@@ -537,18 +535,16 @@ AllocateWideCharArray(
 	{
 		jc();
 	}
-	uint num = _Count << 1;
-	if (num == 0)
+	uint bytes = _Count << 1;
+	if (bytes == 0)
 	{
 		return null;
 	}
-	if (num >= 4096)
+	if (bytes >= 4096)
 	{
-		void* result = AllocateAligned(num);
-		return (char*)result;
+		return (char*)AllocateAligned(bytes);
 	}
-	void* result2 = @new(num);
-	return (char*)result2;
+	return (char*)@new(bytes);
 }
 
 internal static unsafe void
@@ -855,18 +851,16 @@ AllocateCcArray(
 	{
 		jc();
 	}
-	uint num = _Count * 24;
-	if (num == 0)
+	uint bytes = _Count * 24;
+	if (bytes == 0)
 	{
 		return null;
 	}
-	if (num >= 4096)
+	if (bytes >= 4096)
 	{
-		void* result = AllocateAligned(num);
-		return (cc*)result;
+		return (cc*)AllocateAligned(bytes);
 	}
-	void* result2 = @new(num);
-	return (cc*)result2;
+	return (cc*)@new(bytes);
 }
 
 internal static unsafe void
@@ -887,20 +881,20 @@ GrowBuCapacity(
 {
 	// Current capacity in elements: the byte distance from the first word to the third word,
 	// divided by 8.
-	uint num = (uint)(*(int*)((byte*)e + 8) - *(int*)e >> 3);
-	uint num2 = GetBuMaxSize(e);
-	uint num3 = num >> 1;
+	uint capacity = (uint)(*(int*)((byte*)e + 8) - *(int*)e >> 3);
+	uint maxSize = GetBuMaxSize(e);
+	uint growth = capacity >> 1;
 	// Capacity grows by half, capped at the maximum. Comparing against the maximum minus the half
 	// keeps the sum from overflowing. Example: capacity 10 with a request of 12 gives 15; a
 	// request of 20 gives 20.
-	if (num > num2 - num3)
+	if (capacity > maxSize - growth)
 	{
-		return num2;
+		return maxSize;
 	}
-	uint num4 = num3 + num;
-	if (num4 >= _Newsize)
+	uint grownCapacity = growth + capacity;
+	if (grownCapacity >= _Newsize)
 	{
-		return num4;
+		return grownCapacity;
 	}
 	return _Newsize;
 }
@@ -918,17 +912,17 @@ GrowAeCapacity(
 	uint _Newsize)
 {
 	// Same growth rule as GrowBuCapacity, but with 4-byte elements.
-	uint num = (uint)(*(int*)((byte*)e + 8) - *(int*)e >> 2);
-	uint num2 = GetAeMaxSize(e);
-	uint num3 = num >> 1;
-	if (num > num2 - num3)
+	uint capacity = (uint)(*(int*)((byte*)e + 8) - *(int*)e >> 2);
+	uint maxSize = GetAeMaxSize(e);
+	uint growth = capacity >> 1;
+	if (capacity > maxSize - growth)
 	{
-		return num2;
+		return maxSize;
 	}
-	uint num4 = num3 + num;
-	if (num4 >= _Newsize)
+	uint grownCapacity = growth + capacity;
+	if (grownCapacity >= _Newsize)
 	{
-		return num4;
+		return grownCapacity;
 	}
 	return _Newsize;
 }
@@ -1040,18 +1034,16 @@ AllocateDoubleArray(
 	{
 		jc();
 	}
-	uint num = _Count << 3;
-	if (num == 0)
+	uint bytes = _Count << 3;
+	if (bytes == 0)
 	{
 		return null;
 	}
-	if (num >= 4096)
+	if (bytes >= 4096)
 	{
-		void* result = AllocateAligned(num);
-		return (double*)result;
+		return (double*)AllocateAligned(bytes);
 	}
-	void* result2 = @new(num);
-	return (double*)result2;
+	return (double*)@new(bytes);
 }
 
 internal static unsafe void
@@ -1084,18 +1076,16 @@ AllocateIntArray(
 	{
 		jc();
 	}
-	uint num = _Count << 2;
-	if (num == 0)
+	uint bytes = _Count << 2;
+	if (bytes == 0)
 	{
 		return null;
 	}
-	if (num >= 4096)
+	if (bytes >= 4096)
 	{
-		void* result = AllocateAligned(num);
-		return (int*)result;
+		return (int*)AllocateAligned(bytes);
 	}
-	void* result2 = @new(num);
-	return (int*)result2;
+	return (int*)@new(bytes);
 }
 
 internal static unsafe uint*
@@ -1107,18 +1097,16 @@ AllocateUIntArray(
 	{
 		jc();
 	}
-	uint num = _Count << 2;
-	if (num == 0)
+	uint bytes = _Count << 2;
+	if (bytes == 0)
 	{
 		return null;
 	}
-	if (num >= 4096)
+	if (bytes >= 4096)
 	{
-		void* result = AllocateAligned(num);
-		return (uint*)result;
+		return (uint*)AllocateAligned(bytes);
 	}
-	void* result2 = @new(num);
-	return (uint*)result2;
+	return (uint*)@new(bytes);
 }
 
 internal static unsafe void
@@ -1149,18 +1137,16 @@ AllocateCaArray(
 	{
 		jc();
 	}
-	uint num = _Count * 16;
-	if (num == 0)
+	uint bytes = _Count * 16;
+	if (bytes == 0)
 	{
 		return null;
 	}
-	if (num >= 4096)
+	if (bytes >= 4096)
 	{
-		void* result = AllocateAligned(num);
-		return (ca*)result;
+		return (ca*)AllocateAligned(bytes);
 	}
-	void* result2 = @new(num);
-	return (ca*)result2;
+	return (ca*)@new(bytes);
 }
 
 internal static unsafe void
