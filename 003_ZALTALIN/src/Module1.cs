@@ -386,10 +386,10 @@ FreeAoBuffer(
 	ao* e)
 {
 	// A zero word at offset 4 means there is no buffer; any other value is handed to jn.
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 }
 
@@ -397,10 +397,10 @@ internal static unsafe void
 FreeAnBuffer(
 	an* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 }
 
@@ -422,10 +422,10 @@ internal static unsafe void
 FreeAyBuffer(
 	ay* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 }
 
@@ -480,10 +480,10 @@ ReleaseBaNode(
 	bk* _Al,
 	ba* _Ptr)
 {
-	uint num = *(uint*)((byte*)_Ptr + 8 + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)_Ptr + 8 + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 	// The buffer at offset 12 is freed before the 16-byte node is deleted.
 	delete(_Ptr, 16u);
@@ -493,10 +493,10 @@ internal static unsafe void
 FreeBlBuffer(
 	bl* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		delete((void*)num, 64u);
+		delete((void*)buffer, 64u);
 	}
 }
 
@@ -551,10 +551,10 @@ internal static unsafe void
 FreeApBuffer(
 	ap* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 }
 
@@ -650,10 +650,10 @@ internal static unsafe void
 FreeBrBuffer(
 	br* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 }
 
@@ -668,10 +668,10 @@ internal static unsafe void
 FreeBqBuffer(
 	bq* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 }
 
@@ -711,10 +711,10 @@ internal static unsafe void
 FreeAkBuffer(
 	ak* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 }
 
@@ -867,10 +867,10 @@ internal static unsafe void
 FreeCiStorage(
 	ci* e)
 {
-	uint num = *(uint*)e;
-	if (num != 0)
+	uint buffer = *(uint*)e;
+	if (buffer != 0)
 	{
-		mz(num);
+		mz(buffer);
 	}
 }
 
@@ -1016,11 +1016,11 @@ internal static unsafe void
 FreeCkBuffer(
 	ck* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
 		// Deleted with size 24, the element size of AllocateCcArray.
-		delete((void*)num, 24u);
+		delete((void*)buffer, 24u);
 	}
 }
 
@@ -1154,10 +1154,10 @@ DestroyCaNode(
 	cl* _Al,
 	ca* _Ptr)
 {
-	uint num = *(uint*)((byte*)_Ptr + 8 + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)_Ptr + 8 + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 	delete(_Ptr, 16u);
 }
@@ -1185,10 +1185,10 @@ internal static unsafe void
 FreeCoBuffer(
 	co* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 }
 
@@ -1196,10 +1196,10 @@ internal static unsafe void
 FreeCpBuffer(
 	cp* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 }
 
@@ -1207,10 +1207,10 @@ internal static unsafe void
 FreeVariableInfoBuffer(
 	VariableInfo* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 }
 
@@ -1238,10 +1238,10 @@ internal static unsafe void
 FreeCqBuffer(
 	cq* e)
 {
-	uint num = *(uint*)((byte*)e + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)e + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 }
 
@@ -1265,10 +1265,10 @@ DestroyCtNode(
 {
 	// The inner info starts at offset 8. Its buffer is freed first, then the 20-byte node.
 	InnerVariableInfo* ptr = (InnerVariableInfo*)((byte*)_Ptr + 8);
-	uint num = *(uint*)((byte*)ptr + 4);
-	if (num != 0)
+	uint buffer = *(uint*)((byte*)ptr + 4);
+	if (buffer != 0)
 	{
-		jn(num);
+		jn(buffer);
 	}
 	delete(_Ptr, 20u);
 }
