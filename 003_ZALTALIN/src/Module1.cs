@@ -348,14 +348,14 @@ AllocateAligned(
 {
 	// 35 bytes of slack: up to 31 to reach a 32-byte boundary, plus 4 to hold the original block
 	// address just below the aligned result.
-	uint num = _Bytes + 35;
+	uint paddedBytes = _Bytes + 35;
 	// If the addition wrapped past 32 bits, the sum is no larger than the request, so jc is called
 	// instead of allocating a block that is too small.
-	if (num <= _Bytes)
+	if (paddedBytes <= _Bytes)
 	{
 		jc();
 	}
-	void* block = @new(num);
+	void* block = @new(paddedBytes);
 	if (block == null)
 	{
 		// A null block from new is passed to _invoke_watson rather than returned.
@@ -460,12 +460,12 @@ SwapAzHandles(
 {
 	// Both 4-byte fields are swapped together, the parse state pointer and its reference count
 	// block, so each side keeps a matching pair.
-	IParseState* ptr = (IParseState*)*(int*)e;
+	IParseState* parseState = (IParseState*)*(int*)e;
 	*(int*)e = *(int*)_Right;
-	*(int*)_Right = (int)ptr;
-	_Ref_count_base* ptr2 = (_Ref_count_base*)*(int*)((byte*)e + 4);
+	*(int*)_Right = (int)parseState;
+	_Ref_count_base* refCount = (_Ref_count_base*)*(int*)((byte*)e + 4);
 	*(int*)((byte*)e + 4) = *(int*)((byte*)_Right + 4);
-	*(int*)((byte*)_Right + 4) = (int)ptr2;
+	*(int*)((byte*)_Right + 4) = (int)refCount;
 }
 
 internal static unsafe uint
@@ -1536,9 +1536,9 @@ OnUnloadEvent(
 	if (UnloadEventsPending != 0 && Interlocked.Exchange(ref UnloadGuard, 1) == 0)
 	{
 		// The caller that drops ht to zero also calls sl, after the app exit callback has run.
-		int num = Interlocked.Decrement(ref ht);
+		int remaining = Interlocked.Decrement(ref ht);
 		RunAppExitCallback();
-		if (num == 0)
+		if (remaining == 0)
 		{
 			sl();
 		}
@@ -1555,9 +1555,9 @@ CompleteUnloadWithException(
 {
 	try
 	{
-		int num = Interlocked.Decrement(ref ht);
+		int remaining = Interlocked.Decrement(ref ht);
 		RunAppExitCallback();
-		if (num == 0)
+		if (remaining == 0)
 		{
 			sl();
 		}
@@ -1594,7 +1594,7 @@ internal static unsafe void
 LoadNativeModule(
 	LanguageSupport* e)
 {
-	bool flag = false;
+	bool countTaken = false;
 	RuntimeHelpers.PrepareConstrainedRegions();
 	try
 	{
@@ -1602,7 +1602,7 @@ LoadNativeModule(
 		// loading stopped.
 		SetErrorMessage((dk*)e, "The C++ module failed to load.\n");
 		// The increment sits in the finally of an empty constrained try, so a thread abort cannot
-		// land between the increment and setting flag. The flag then tells the catch whether the
+		// land between the increment and setting countTaken, which then tells the catch whether the
 		// count must be given back.
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
@@ -1611,7 +1611,7 @@ LoadNativeModule(
 		finally
 		{
 			Interlocked.Increment(ref ht);
-			flag = true;
+			countTaken = true;
 		}
 		si(e);
 	}
@@ -1619,7 +1619,7 @@ LoadNativeModule(
 	{
 		// The count is undone only if it was taken. After that, the catch always throws a
 		// ModuleLoadException carrying the current stage message.
-		if (flag)
+		if (countTaken)
 		{
 			CompleteUnloadWithException(e, ex);
 		}
@@ -1787,11 +1787,10 @@ ReleaseInitializationDepth()
 internal static unsafe int
 _initatexit_m()
 {
-	bool flag = true;
 	int result = 0;
 	// This returns 1 only when the exit cookie exists after the increment. _initatexit_app_domain
 	// below returns 1 either way.
-	if (TryIncrementInitializationDepth() == flag)
+	if (TryIncrementInitializationDepth())
 	{
 		// 128 bytes hold 32 four-byte function pointers, which matches the size stored below. The
 		// start pointer is kept encoded, so it must go through DecodePointer before use. Begin
@@ -1810,8 +1809,7 @@ _initatexit_m()
 internal static unsafe int
 _initatexit_app_domain()
 {
-	bool flag = true;
-	if (TryIncrementInitializationDepth() == flag)
+	if (TryIncrementInitializationDepth())
 	{
 		IntPtr intPtr = Marshal.AllocHGlobal(128);
 		__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
