@@ -12,9 +12,9 @@ internal static bool hz;
 internal static bool hq;
 internal static bool hw;
 internal static int ht;
-internal static unsafe delegate*<void>* ik;
-internal static unsafe delegate*<void>* ip;
-internal static uint il;
+internal static unsafe delegate*<void>* __onexitbegin_m;
+internal static unsafe delegate*<void>* __onexitend_m;
+internal static uint __exit_list_size_m;
 internal static uint __scrt_native_dllmain_reason;
 internal static __scrt_native_startup_state __scrt_current_native_startup_state;
 

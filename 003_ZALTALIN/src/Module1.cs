@@ -1796,9 +1796,9 @@ _initatexit_m()
 		// start pointer is kept encoded, so it must go through DecodePointer before use. Begin
 		// equal to end means the list is empty.
 		IntPtr intPtr = Marshal.AllocHGlobal(128);
-		ik = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-		ip = ik;
-		il = 32u;
+		__onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+		__onexitend_m = __onexitbegin_m;
+		__exit_list_size_m = 32u;
 		result = 1;
 	}
 	return result;
