@@ -611,7 +611,7 @@ IsNonNegative(
 	uint w)
 {
 	// True exactly when the value fits in an int.
-	return w <= 2147483647u;
+	return w <= int.MaxValue;
 }
 
 internal static unsafe int
@@ -1219,7 +1219,7 @@ internal static bool
 IsNonNegativeUnsigned(
 	uint w)
 {
-	return w <= 2147483647u;
+	return w <= int.MaxValue;
 }
 
 internal static unsafe int
@@ -1393,7 +1393,7 @@ __scrt_is_safe_for_managed_code()
 {
 	// DllMain reasons 0 and 1 are process detach and attach. Managed code is not run while either
 	// of these is in progress.
-	return (uint)__scrt_native_dllmain_reason switch
+	return __scrt_native_dllmain_reason switch
 	{
 		1u => false, 
 		0u => false, 

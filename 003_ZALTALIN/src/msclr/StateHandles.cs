@@ -23,7 +23,7 @@ namespace msclr
 
 		private void ReleaseHandle()
 		{
-			if (m_handle != null) { ((IDisposable)m_handle).Dispose(); }
+			if (m_handle != null) { m_handle.Dispose(); }
 		}
 
 		/// <summary>
@@ -75,7 +75,7 @@ namespace msclr
 
 		private void ReleaseHandle()
 		{
-			if (m_handle != null) { ((IDisposable)m_handle).Dispose(); }
+			if (m_handle != null) { m_handle.Dispose(); }
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -118,7 +118,7 @@ namespace msclr
 
 		private void ReleaseHandle()
 		{
-			if (m_handle != null) { ((IDisposable)m_handle).Dispose(); }
+			if (m_handle != null) { m_handle.Dispose(); }
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -161,7 +161,7 @@ namespace msclr
 
 		private void ReleaseHandle()
 		{
-			if (m_handle != null) { ((IDisposable)m_handle).Dispose(); }
+			if (m_handle != null) { m_handle.Dispose(); }
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
