@@ -1332,7 +1332,7 @@ AllocateAwNode(
 /// empty.
 /// </summary>
 internal static unsafe void
-InitializeParseState(
+InitializeEmptyText(
 	i* e)
 {
 	*(int*)((byte*)e + 16) = 0;
