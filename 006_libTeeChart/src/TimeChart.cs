@@ -1536,8 +1536,8 @@ namespace libTeeChart
             {
                 // XY plots get a 5% margin on each side. Example: data 0..10 gives -0.5..10.5.
                 // Trend charts fit the data exactly.
-                double center = max - min;
-                SetXScaleRange(min - (VIEWPROCENT * center), max + (VIEWPROCENT * center));
+                double span = max - min;
+                SetXScaleRange(min - (VIEWPROCENT * span), max + (VIEWPROCENT * span));
                 return;
             }
             
@@ -2315,12 +2315,12 @@ namespace libTeeChart
             }
             else if (this.ChartDataType != ChartType.XYPlot)
             {
-                FasterLine FastLine = new FasterLine(this.tChart1.Chart);
+                FasterLine fasterLine = new FasterLine(this.tChart1.Chart);
                 
-                line = FastLine;
-                FastLine.DrawAllPoints = m_DrawAllPoints;
-                FastLine.Stairs = m_Stairs;
-                FastLine.SamplingTime = samplingTime;
+                line = fasterLine;
+                fasterLine.DrawAllPoints = m_DrawAllPoints;
+                fasterLine.Stairs = m_Stairs;
+                fasterLine.SamplingTime = samplingTime;
             }
             else
             {
@@ -4197,13 +4197,13 @@ namespace libTeeChart
             }
             foreach (var panel in m_Panels)
             {
-                Control flp = panel.Controls[ 2];
-                Control flp2 = panel.Controls[ 3];
+                Control nameLabel = panel.Controls[ 2];
+                Control valueLabel = panel.Controls[ 3];
                 // set control parameters
-                flp.Padding = new Padding(0,0,LEGENDLINE,0);
-                flp.AutoSize = true;
-                flp2.Padding = new Padding(5,0,5,0);
-                flp2.AutoSize = true;
+                nameLabel.Padding = new Padding(0,0,LEGENDLINE,0);
+                nameLabel.AutoSize = true;
+                valueLabel.Padding = new Padding(5,0,5,0);
+                valueLabel.AutoSize = true;
                 panel.AutoSize = true;
             }
         }
@@ -4290,13 +4290,13 @@ namespace libTeeChart
                 Button colorPicker = (Button)(flowpanel.Controls[1]);
                 colorPicker.FlatAppearance.MouseDownBackColor = colorPicker.BackColor = buttonColor;
                 
-                Label curveButton = (Label)(flowpanel.Controls[2]);
-                curveButton.MouseClick += FlowLayoutLabel_Click;
-                curveButton.Text = curveName;
+                Label nameLabel = (Label)(flowpanel.Controls[2]);
+                nameLabel.MouseClick += FlowLayoutLabel_Click;
+                nameLabel.Text = curveName;
                 // The curve's Tag holds its tooltip text, set in CreateCurve and SetCurveName.
-                m_ToolTip.SetToolTip(curveButton, curve.Tag.ToString());
+                m_ToolTip.SetToolTip(nameLabel, curve.Tag.ToString());
                 // The click handlers parse this Tag back to find the curve.
-                curveButton.Tag = curveID;
+                nameLabel.Tag = curveID;
                 
                 Label value = ((Label)(flowpanel.Controls[3]));
                 value.AutoSize = false;
@@ -4375,10 +4375,10 @@ namespace libTeeChart
             var colorPicker = GetDefaultColorBox();
             result.Controls.Add(colorPicker);
             
-            var curveButton = GetDefaultLabel();
-            result.Controls.Add(curveButton);
-            curveButton.Size = new Size(5, 5);
-            curveButton.AutoSize = true;
+            var nameLabel = GetDefaultLabel();
+            result.Controls.Add(nameLabel);
+            nameLabel.Size = new Size(5, 5);
+            nameLabel.AutoSize = true;
 
             var value = GetDefaultLabel();
             value.Size = new Size(5, 5);
@@ -4915,9 +4915,9 @@ namespace libTeeChart
         		return -1;
         	}
         	
-        	Steema.TeeChart.Axis scaleY = tChart1.Axes.Bottom;
+        	Steema.TeeChart.Axis scaleX = tChart1.Axes.Bottom;
         	// Outside the bottom axis's pixel span, no scooter can be hit.
-        	if ((x < scaleY.IStartPos) || (x > scaleY.IEndPos))
+        	if ((x < scaleX.IStartPos) || (x > scaleX.IEndPos))
         	{
         		return -1;
         	}
@@ -6590,7 +6590,7 @@ namespace libTeeChart
 			int xl = 0;
 	        int height = 0;
 
-            int curToolTag = 0;
+            int maxNameWidth = 0;
 			
 			// Get the font size of the axis drawed
 			ChartFont cf = gg.Font;
@@ -6616,9 +6616,9 @@ namespace libTeeChart
                     string name = GetCurveName(Id);
                     height = (int)gg.MeasureString(cf, name).Height;
                     int width = (int)gg.MeasureString(cf, name).Width;
-                    if (width > curToolTag)
+                    if (width > maxNameWidth)
                     {
-                        curToolTag = width;
+                        maxNameWidth = width;
                     }
                  }
 			}
@@ -6626,7 +6626,7 @@ namespace libTeeChart
             // Entries per row are the chart width divided by the widest name plus 35 px. Example:
             // width 962 and a widest name of 100 px give 962 / 135 = 7 per row. 10 curves then
             // need 2 rows, and m_LegendHeight = 2 * text height + 2 * 5.
-            int n = gg.Chart.Width/(curToolTag + TEXTMARGIN + 30);
+            int n = gg.Chart.Width/(maxNameWidth + TEXTMARGIN + 30);
             int rowCount = (int)Math.Ceiling((double)m_Curves.Values.Count/(double)n);
             int fontHeight = rowCount*height;
 
