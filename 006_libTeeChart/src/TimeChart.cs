@@ -611,7 +611,8 @@ namespace libTeeChart
         private const int MINNRTICKS = 10000;
         private const string DEFAULTTIMEFORMAT = "yyyy/MM/dd HH:mm:ss.fff";
         /// <summary>
-        /// Sentinel magnitude for the view-range search in GetYScaleViewDataRange.
+        /// Magnitude for infinite or NaN scale limits, and the sentinel of the view-range search in
+        /// GetYScaleViewDataRange.
         /// </summary>
         private const double LARGE = 1e+06;
 
@@ -768,7 +769,7 @@ namespace libTeeChart
             tChart1.Walls.Back.Color = CANVASCOLOR;
             tChart1.Panel.Color = BACKGROUNDCOLOR;
             tChart1.Panel.Gradient.Visible = false;
-            tChart1.Panel.MarginTop = 2;
+            tChart1.Panel.MarginTop = MINIMALCHARTMARGIN;
             // TeeChart's own rectangle zoom is off; zooming runs through ZoomRectAction and
             // ZoomHandler from tChart1_PreMouseDown.
             tChart1.Zoom.Allow = false;
@@ -1449,9 +1450,9 @@ namespace libTeeChart
             Steema.TeeChart.Axis xAxis = this.tChart1.Chart.Axes.Bottom;
             xAxis.Automatic = false;
 
-            // NaN and infinite limits are clamped to ±1e6, the same magnitude as LARGE.
-            if (Double.IsNegativeInfinity(minValue) || Double.IsNaN(minValue)) minValue = -1000000;
-            if (Double.IsPositiveInfinity(maxValue) || Double.IsNaN(maxValue)) maxValue = 1000000;
+            // NaN and infinite limits are clamped to ±LARGE.
+            if (Double.IsNegativeInfinity(minValue) || Double.IsNaN(minValue)) minValue = -LARGE;
+            if (Double.IsPositiveInfinity(maxValue) || Double.IsNaN(maxValue)) maxValue = LARGE;
 
             xAxis.Maximum = maxValue;
             xAxis.Minimum = minValue;
@@ -1646,8 +1647,8 @@ namespace libTeeChart
             axis.Automatic = false;
             
             //set infinity to the biggest and smallest double number
-            if (Double.IsNegativeInfinity(minValue) || Double.IsNaN(minValue)) minValue = -1000000;
-            if (Double.IsPositiveInfinity(maxValue) || Double.IsNaN(maxValue)) maxValue = 1000000;
+            if (Double.IsNegativeInfinity(minValue) || Double.IsNaN(minValue)) minValue = -LARGE;
+            if (Double.IsPositiveInfinity(maxValue) || Double.IsNaN(maxValue)) maxValue = LARGE;
             
                 //Set the axis to the new values
             axis.Maximum = maxValue;
@@ -1986,7 +1987,7 @@ namespace libTeeChart
                 CompareAxis src = new CompareAxis(axis);
                 if (m_Axes.TryGetFirstKey(src, out axisKey) == false)
                 {
-                    return -1;
+                    return INVALIDID;
                 }
             }
             return axisKey;
@@ -2557,7 +2558,7 @@ namespace libTeeChart
             {
                 return GetAxisKey(line.GetVertAxis);
             }
-            return -1;
+            return INVALIDID;
         }
         /// <summary>
         /// Unknown curve or axis IDs are ignored. The curve is activated, since RemoveYaxis
@@ -3339,7 +3340,7 @@ namespace libTeeChart
                 ColorLine colorLine = kvp.Value;
                 int position = scaleX.CalcPosValue(colorLine.Value);
                 // A colour line is hit within 2 px horizontally.
-                if (Math.Abs(pos.X - position) < 3)
+                if (Math.Abs(pos.X - position) < LINEHITMARGIN)
                 {
                     return kvp.Key;
                 }
@@ -3672,7 +3673,7 @@ namespace libTeeChart
                 // below the next x. Values outside the OA date range throw, the exception is
                 // swallowed below, and then no gap is added.
                 var endDateTime = ToDateTime(endEmpty);
-                DateTime emptyDateTime = new DateTime(endDateTime.Ticks - 10000); //minus (tick per milliesecond)
+                DateTime emptyDateTime = new DateTime(endDateTime.Ticks - MINNRTICKS); //minus (tick per milliesecond)
                 double emptyValue = ToDouble(value);
                 AddDataPoint(fastline, emptyDateTime, emptyValue, true); //empty, so last parameter = true
             }
@@ -4024,7 +4025,7 @@ namespace libTeeChart
                         double value = GetYValue(valueX, curve.XValues, curve.YValues);
                         int axisKey = GetAxisKey(curve.GetVertAxis);
 
-                        if (axisKey != -1)
+                        if (axisKey != INVALIDID)
                         {
                             if (Double.IsNaN(value) || outsideChart)
                             {
@@ -4215,7 +4216,7 @@ namespace libTeeChart
             {
                 Label l = (Label)fp.Controls[2];
                 // -1 is reported when the label's Tag is not the ID of a current curve.
-                int id = -1;
+                int id = INVALIDID;
                 int lId;
                 if(Int32.TryParse(l.Tag.ToString(), out lId) && lId > -1 && m_Curves.Keys.Contains(lId))
                 {
@@ -4233,7 +4234,7 @@ namespace libTeeChart
             Label l = sender as Label;
             if(l != null)
             {
-                int id = -1;
+                int id = INVALIDID;
                 int lId;
                 if(Int32.TryParse(l.Tag.ToString(), out lId) && lId > -1 && m_Curves.Keys.Contains(lId))
                 {
@@ -4888,7 +4889,7 @@ namespace libTeeChart
                 // Two strips inside the plot area: a left strip 12 px wide starting 3 px in, and a
                 // bottom strip 12 px tall starting 15 px above the bottom. Example: a plot area at
                 // x = 50 gives a left strip over x 53..64.
-                Rectangle leftBorder = new Rectangle(chartArea.X + 3, chartArea.Y, 12, chartArea.Height);
+                Rectangle leftBorder = new Rectangle(chartArea.X + c_CloseToAxisScooterSafety, chartArea.Y, 12, chartArea.Height);
                 Rectangle bottomBorder = new Rectangle(chartArea.X,
                                                        chartArea.Y+chartArea.Height - c_CloseToAxisSensForScooter,
                                                        chartArea.Width, 12);
@@ -5143,7 +5144,7 @@ namespace libTeeChart
                 	// MarginBottom is a percentage of chart height. Example: label height 13, no
                 	// printed legend and a chart 538 px high give 100 * 13 / 538 ≈ 2.42, plus 2
                 	// makes about 4.4 percent. That leaves room for this text row.
-                	tChart1.Panel.MarginBottom = ((100 * ((double)lowValue.Height + m_LegendHeight)) / this.tChart1.Height) + 2;
+                	tChart1.Panel.MarginBottom = ((100 * ((double)lowValue.Height + m_LegendHeight)) / this.tChart1.Height) + MINIMALCHARTMARGIN;
                 	int top = g.Chart.Height - (int)highValue.Height - 5 - m_LegendHeight;
 
                     //Draw the time labels
@@ -5162,7 +5163,7 @@ namespace libTeeChart
             {
             	// Without time labels, only the printed legend height (0 on screen) plus 2 percent
             	// is reserved.
-            	tChart1.Panel.MarginBottom = (100 * ((double)m_LegendHeight / (double)this.tChart1.Height)) + 2;
+            	tChart1.Panel.MarginBottom = (100 * ((double)m_LegendHeight / (double)this.tChart1.Height)) + MINIMALCHARTMARGIN;
             }
 
             if (m_Axes != null)
@@ -5234,7 +5235,7 @@ namespace libTeeChart
 
                             int axisKey = GetAxisKey(curve.GetVertAxis);
                             //if the axis is not found, the previous text is kept
-                            if (axisKey != -1)
+                            if (axisKey != INVALIDID)
                             {
                                 if (Double.IsNaN(value))
                                 {
@@ -5416,7 +5417,7 @@ namespace libTeeChart
                     g.Font.Color = colorLine.Pen.Color;
 
                     //draw the text
-                    g.TextOut((valueX + 2), valueY, result);
+                    g.TextOut((valueX + COLORLINEMARGIN), valueY, result);
 
                     //update the offset so the next text out call does not overlap
                     offset += fontHeight;
@@ -5909,7 +5910,7 @@ namespace libTeeChart
             if (closeToAxis != null)
             {
                 int axisKey = GetAxisKey(closeToAxis);
-                if (axisKey == -1)
+                if (axisKey == INVALIDID)
                 {
                     return;
                 }
@@ -5942,7 +5943,7 @@ namespace libTeeChart
 			}
 
             int axisKey = GetAxisKey(e.Axis);
-            if (axisKey == -1)
+            if (axisKey == INVALIDID)
             {
                 return;
             }
@@ -6010,7 +6011,7 @@ namespace libTeeChart
             else
             {
                 axisKey = GetAxisKey(e.Axis);
-                if (axisKey == -1)
+                if (axisKey == INVALIDID)
                 {
                     return;
                 }
@@ -6377,7 +6378,7 @@ namespace libTeeChart
             xAxis.SetMinMax(xMin, xMax);
 
             int axisKey = this.XAXISKEY;
-            if (axisKey == -1)
+            if (axisKey == INVALIDID)
             {
                 return;
             }
