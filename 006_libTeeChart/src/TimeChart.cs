@@ -560,14 +560,12 @@ namespace libTeeChart
             /// </summary>
             public void AddYZoomEntry(int axisID, double begin, double end)
             {
-                ZoomEntry ze = new ZoomEntry(begin, end);
-                YScales[axisID] = ze;
+                YScales[axisID] = new ZoomEntry(begin, end);
             }
 
             public void AddXZoomEntry(double begin, double end)
             {
-                ZoomEntry ze = new ZoomEntry(begin, end);
-                XScale = ze;
+                XScale = new ZoomEntry(begin, end);
             }
         }
 
@@ -2460,7 +2458,7 @@ namespace libTeeChart
 
             if (line != null)
             {
-                lineThickness = (int)line.LinePen.Width;
+                lineThickness = line.LinePen.Width;
                 lineStyle = line.LinePen.Style;
             }
             else
@@ -2988,7 +2986,7 @@ namespace libTeeChart
                     // Only y axes in m_Axes are panned, each by the same pixel distance.
                     if (kvp.Value.Horizontal == false)
                     {
-                        Steema.TeeChart.Axis scaleY = kvp.Value as Steema.TeeChart.Axis;
+                        Steema.TeeChart.Axis scaleY = kvp.Value;
                         scaleY.SetMinMax(scaleY.CalcPosPoint(scaleY.CalcYPosValue(scaleY.Minimum) + height), scaleY.CalcPosPoint(scaleY.CalcYPosValue(scaleY.Maximum) + height));
                         PanEventArgs pe = new PanEventArgs(scaleY);
                         OnAxisPan(this, pe);
@@ -4222,7 +4220,7 @@ namespace libTeeChart
                 {
                     id = lId;
                 }
-                Point buttonPos = ((Control)sender).PointToScreen(e.Location);
+                Point buttonPos = fp.PointToScreen(e.Location);
                 LegendEventArgs ev = new LegendEventArgs(e.Button, e.Clicks, buttonPos.X, buttonPos.Y, e.Delta, id);
 
                 HandleLegendClicked(this, ev);
@@ -4240,7 +4238,7 @@ namespace libTeeChart
                 {
                     id = lId;
                 }
-                Point buttonPos = ((Control)sender).PointToScreen(e.Location);
+                Point buttonPos = l.PointToScreen(e.Location);
                 LegendEventArgs ev = new LegendEventArgs(e.Button, e.Clicks, buttonPos.X, buttonPos.Y, e.Delta, id);
 
                 HandleLegendClicked(this, ev);
