@@ -100,8 +100,7 @@ namespace libTeeChart.Classes
 		
 		protected override System.Drawing.Region AddRightRegion(System.Drawing.Rectangle rect, int minZ, int maxZ)
 		{
-			System.Drawing.Region ret = base.AddRightRegion(rect, minZ, maxZ);
-			return ret;
+			return base.AddRightRegion(rect, minZ, maxZ);
 		}
 		
 		public override void FillRegion(System.Drawing.Brush brush, System.Drawing.Region region)
@@ -156,8 +155,7 @@ namespace libTeeChart.Classes
 		
 		public override System.Drawing.SizeF MeasureString(Steema.TeeChart.Drawing.ChartFont f, string text)
 		{
-			System.Drawing.SizeF ret = base.MeasureString(f,text);
-			return ret;
+			return base.MeasureString(f,text);
 		}
 		
 		public override void ClipEllipse(System.Drawing.Rectangle r)
