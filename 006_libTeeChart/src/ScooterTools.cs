@@ -75,7 +75,6 @@ namespace libTeeChart
 			int top = area.Bottom - height;
 			
 			int left = xScreenPos;
-			int top2 = top;
 			
 			// Near the right edge the label flips to the left of the cursor. With x 500, width 120
 			// and right 580, left becomes 378 and the text starts at 380.
@@ -92,11 +91,11 @@ namespace libTeeChart
 			// This changes g.Font as a side effect.
 			g.Font = font;
 			
-			int left2 = left + 2;
-			g.TextOut(left2, top2, label);
+			int textLeft = left + 2;
+			g.TextOut(textLeft, top, label);
 			
 			// Callers restore this rectangle to erase the label.
-			return new Rectangle(left2, top2, (int)size.Width, (int)size.Height);
+			return new Rectangle(textLeft, top, (int)size.Width, (int)size.Height);
 		}
 		
 	}
