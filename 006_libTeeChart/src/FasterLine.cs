@@ -16,9 +16,9 @@ namespace libTeeChart
 		/// </summary>
 		public static IndexRange FindRange(ValueList list, ICompareSingle comparer)
 		{
-			var no_hits = new IndexRange {First = 0, Count = 0};
+			var hits = new IndexRange {First = 0, Count = 0};
 			if (list == null || comparer==null || list.Count == 0)
-				return no_hits;
+				return hits;
 
 			// Binary search for left most hit
 			int minIdx = -1;
@@ -31,18 +31,18 @@ namespace libTeeChart
 				else
 					maxIdx = mid;
 			}
-			no_hits.First = minIdx + 1;
+			hits.First = minIdx + 1;
 
 			// With no hits, First is left at the insertion point and Count is 0.
-			if (no_hits.First >= list.Count || comparer.Compare(list[no_hits.First]) > 0)
+			if (hits.First >= list.Count || comparer.Compare(list[hits.First]) > 0)
 			{
 				// No hits
-				no_hits.Count = 0; 
-				return no_hits;
+				hits.Count = 0; 
+				return hits;
 			}
 
 			// Binary search for right most hit
-			minIdx = no_hits.First;
+			minIdx = hits.First;
 			maxIdx = list.Count;
 			while (minIdx + 1 < maxIdx)
 			{
@@ -52,8 +52,8 @@ namespace libTeeChart
 				else
 					minIdx = mid;
 			}
-			no_hits.Count = maxIdx - no_hits.First;             
-			return no_hits;
+			hits.Count = maxIdx - hits.First;             
+			return hits;
 		}
 	}
 
@@ -242,16 +242,16 @@ namespace libTeeChart
 				m_GapIndex.Clear();
 			}
 
-			var timePerPixel = SamplingTime ;
+			var samplingTime = SamplingTime ;
 
 			// Each point is compared with its successor, and the successor's index is recorded.
 			for (int i = startIndex; i < XValues.Count - 1; ++i)
 			{
-				var expected =  timePerPixel + XValues[i];
+				var expected =  samplingTime + XValues[i];
 				var actual = XValues[i + 1];
 
 				// Without a positive sampling time no step counts as a gap.
-				if(timePerPixel > 0 && m_JitterTol * timePerPixel < Math.Abs(expected - actual))
+				if(samplingTime > 0 && m_JitterTol * samplingTime < Math.Abs(expected - actual))
 					m_GapIndex.Add(i+1);
 			}
 		}
