@@ -343,17 +343,17 @@ namespace libTeeChart
 			// measured (25) and title size 8 give 6 + 9 + 25 + 8 + 5 = 53 px.
 			int width = AXISWIDTH + axis.Ticks.Length;
 
-			int titleRect = axis.Title.Font.Size;
+			int titleSize = axis.Title.Font.Size;
 			if (!axis.Title.Visible)
-				titleRect = 0;
+				titleSize = 0;
 
-			int labelRect = axis.Labels.Height;
+			int labelHeight = axis.Labels.Height;
 			// Labels report height 0 until they are drawn, but a visible axis still needs room, so
 			// a minimum height is assumed.
-			if(labelRect == 0 && axis.Labels.Visible)
-				labelRect = MINIMALLABELHEIGHT;
+			if(labelHeight == 0 && axis.Labels.Visible)
+				labelHeight = MINIMALLABELHEIGHT;
 
-			return width + labelRect + titleRect + AXISPLACEMENTMARGIN;
+			return width + labelHeight + titleSize + AXISPLACEMENTMARGIN;
 		}
 
 		readonly Dictionary<CustomAxis,bool> m_AxisPosition;
