@@ -1,5 +1,0 @@
-using DALRIREX.Chart;
-
-namespace libTeeChart
-{
-}
