@@ -203,9 +203,7 @@ namespace AxOPC4ZALTALIN
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("GetEnumerator", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            // The cast throws InvalidCastException if the control's enumerator does not implement
-            // IEnumerator.
-            return ((System.Collections.IEnumerator)(this.ocx.GetEnumerator()));
+            return this.ocx.GetEnumerator();
         }
 
         public virtual void Load()
