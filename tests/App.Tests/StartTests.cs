@@ -9,20 +9,25 @@ using Xunit;
 
 public class StartTests
 {
-	/// <summary>The test host has no entry assembly to name the application folder.</summary>
+	/// <summary>
+	/// The test host has no entry assembly to name the application folder; each run gets a folder
+	/// of its own, so that runs side by side do not share one log.
+	/// </summary>
 	private class TestLoggingFacility : ZaltalinLoggingFacility
 	{
+		public static readonly string AppName = "App.Tests " + Guid.NewGuid();
+
 		protected override string GetAppName()
 		{
-			return "App.Tests";
+			return AppName;
 		}
 	}
 
 	[Fact]
 	public void StartLogsAndShowsTheMainWindowWithTheTrendChart()
 	{
-		string logFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Syverio Digital", "App.Tests", "log.txt");
-		File.Delete(logFile);
+		string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Syverio Digital", TestLoggingFacility.AppName);
+		string logFile = Path.Combine(folder, "log.txt");
 		using (Program.Start(new TestLoggingFacility()))
 		using (var form = new MainForm())
 		{
@@ -36,5 +41,6 @@ public class StartTests
 				Assert.Contains("INFO  Default - Program started", reader.ReadToEnd());
 			}
 		}
+		Directory.Delete(folder, true);
 	}
 }

@@ -12,12 +12,17 @@ namespace CastleTools.Tests
 {
 	public class ZaltalinLoggingFacilityTests
 	{
-		/// <summary>The test host has no entry assembly to name the application folder.</summary>
+		/// <summary>
+		/// The test host has no entry assembly to name the application folder; each run gets a folder
+		/// of its own, so that runs side by side do not share one log.
+		/// </summary>
 		private class TestLoggingFacility : ZaltalinLoggingFacility
 		{
+			public static readonly string AppName = "CastleTools.Tests " + Guid.NewGuid();
+
 			protected override string GetAppName()
 			{
-				return "CastleTools.Tests";
+				return AppName;
 			}
 		}
 
@@ -42,7 +47,7 @@ namespace CastleTools.Tests
 		[Fact]
 		public void LinesLoggedThroughTheContainerReachLogTxtAndEachStartRewritesTheConfig()
 		{
-			string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Syverio Digital", "CastleTools.Tests");
+			string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Syverio Digital", TestLoggingFacility.AppName);
 			string configFile = Path.Combine(folder, "log4net.config");
 			string logFile = Path.Combine(folder, "log.txt");
 			string line = "started " + Guid.NewGuid();
@@ -60,6 +65,7 @@ namespace CastleTools.Tests
 				container.Resolve<ILogger>().Warn(line + " again");
 				Assert.Contains(" WARN  Default - " + line + " again", Read(logFile));
 			}
+			Directory.Delete(folder, true);
 		}
 	}
 }
